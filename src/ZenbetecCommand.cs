@@ -5,9 +5,9 @@ namespace PelnoVo
   /// </summary>
   public class ZenbetecCommand
   {
-    public ZenbetecQueueCommand _command;
+    public MnetQueueCommand _command;
     public string _argument;
-    public ZenbetecCommand(ZenbetecQueueCommand aCmd, string aArg)
+    public ZenbetecCommand(MnetQueueCommand aCmd, string aArg)
     {
       _command = aCmd;
       _argument = aArg;

@@ -1577,13 +1577,13 @@ namespace PelnoVo
 					gx_encoder_dvcihd.saveOption(a_option);
 					break;
 				case "encoderSDres":
-					QSRRegistry.setLong(gs_registry_key, gs_registry_base, "gs_encoderSDres", gs_encoderSDres);
+					QSRRegistry.setString(gs_registry_key, gs_registry_base, "gs_encoderSDres", gs_encoderSDres);
 					break;
 				case "encoderHDres":
-					QSRRegistry.setLong(gs_registry_key, gs_registry_base, "gs_encoderHDres", gs_encoderHDres);
+					QSRRegistry.setString(gs_registry_key, gs_registry_base, "gs_encoderHDres", gs_encoderHDres);
 					break;
 				case "encoderVcodec":
-					QSRRegistry.setLong(gs_registry_key, gs_registry_base, "gs_encoderVcodec", gs_encoderVcodec);
+					QSRRegistry.setString(gs_registry_key, gs_registry_base, "gs_encoderVcodec", gs_encoderVcodec);
 					break;
 				default:
 					// Names not matched above are handled by the overload below, which shows a

@@ -260,30 +260,30 @@ namespace PelnoVo
 			switch( a_option )
 			{
 				case "saveas":
-					ZENMEREXRegistry.setString(a_key, a_keyPath, "gs_outputFileType", gs_outputFileType);
+					QSRRegistry.setString(a_key, a_keyPath, "gs_outputFileType", gs_outputFileType);
 					break;
 
 				case "stillFileNumber":
-					ZENMEREXRegistry.setLong(a_key, a_keyPath, "gl_stillFileNumber", gl_stillFileNumber);
+					QSRRegistry.setLong(a_key, a_keyPath, "gl_stillFileNumber", gl_stillFileNumber);
 					break;
 				case "recordFileNumber":
-					ZENMEREXRegistry.setLong(a_key, a_keyPath, "gl_recordFileNumber", gl_recordFileNumber);
+					QSRRegistry.setLong(a_key, a_keyPath, "gl_recordFileNumber", gl_recordFileNumber);
 					break;
 				case "clipFileNumber":
-					ZENMEREXRegistry.setLong(a_key, a_keyPath, "gl_clipFileNumber", gl_clipFileNumber);
+					QSRRegistry.setLong(a_key, a_keyPath, "gl_clipFileNumber", gl_clipFileNumber);
 					break;
 
 				case "encoderIdent":
-					ZENMEREXRegistry.setString(a_key, a_keyPath, "gs_encoderIdent", gs_encoderIdent);
+					QSRRegistry.setString(a_key, a_keyPath, "gs_encoderIdent", gs_encoderIdent);
 					break;
 				case "encoderLastSingleIdent":
-					ZENMEREXRegistry.setString(a_key, a_keyPath, "gs_encoderLastSingleIdent", gs_encoderLastSingleIdent);
+					QSRRegistry.setString(a_key, a_keyPath, "gs_encoderLastSingleIdent", gs_encoderLastSingleIdent);
 					break;
 				case "encoderLastQuadIdent":
-					ZENMEREXRegistry.setString(a_key, a_keyPath, "gs_encoderLastQuadIdent", gs_encoderLastQuadIdent);
+					QSRRegistry.setString(a_key, a_keyPath, "gs_encoderLastQuadIdent", gs_encoderLastQuadIdent);
 					break;
 				case "encoderInView":
-					ZENMEREXRegistry.setString(a_key, a_keyPath, "gs_encoderInView", gs_encoderInView);
+					QSRRegistry.setString(a_key, a_keyPath, "gs_encoderInView", gs_encoderInView);
 					break;
 			}
 		}
@@ -350,74 +350,74 @@ namespace PelnoVo
 			// Every read passes the current field value as its default, so a missing registry
 			// value keeps the current value. The order of the reads does not matter, since no read
 			// depends on another field.
-			gs_outputFileType = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_outputFileType", gs_outputFileType);
+			gs_outputFileType = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_outputFileType", gs_outputFileType);
 			
-			gs_encoderType = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_encoderType", gs_encoderType);
-			gs_encoderIdent = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_encoderIdent", gs_encoderIdent);
-			gs_encoderLastSingleIdent = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_encoderLastSingleIdent", gs_encoderLastSingleIdent);
-			gs_encoderLastQuadIdent = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_encoderLastQuadIdent", gs_encoderLastQuadIdent);
-			gs_encoderInView = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_encoderInView", gs_encoderInView);
-			gs_encoderTarget = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_encoderTarget", gs_encoderTarget);
-			gs_encoderSHM = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_encoderSHM", gs_encoderSHM);
+			gs_encoderType = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_encoderType", gs_encoderType);
+			gs_encoderIdent = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_encoderIdent", gs_encoderIdent);
+			gs_encoderLastSingleIdent = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_encoderLastSingleIdent", gs_encoderLastSingleIdent);
+			gs_encoderLastQuadIdent = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_encoderLastQuadIdent", gs_encoderLastQuadIdent);
+			gs_encoderInView = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_encoderInView", gs_encoderInView);
+			gs_encoderTarget = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_encoderTarget", gs_encoderTarget);
+			gs_encoderSHM = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_encoderSHM", gs_encoderSHM);
 			
-			gb_encoderEnableWavAudio = ZENMEREXRegistry.getBool(a_registryHive, a_registryBase, "gb_encoderEnableWavAudio", gb_encoderEnableWavAudio);
+			gb_encoderEnableWavAudio = QSRRegistry.getBool(a_registryHive, a_registryBase, "gb_encoderEnableWavAudio", gb_encoderEnableWavAudio);
 			
 			
-			gs_videoSource = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_videoSource", gs_videoSource);
-			gs_videoColourFormat = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_videoColourFormat", gs_videoColourFormat);
-			gs_videoEncoder = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_videoEncoder", gs_videoEncoder);
+			gs_videoSource = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_videoSource", gs_videoSource);
+			gs_videoColourFormat = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_videoColourFormat", gs_videoColourFormat);
+			gs_videoEncoder = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_videoEncoder", gs_videoEncoder);
 			// Bitrate and ring size are read with getInt but written with setLong in
 			// saveToRegistry. The value types must stay compatible for a round trip to give back
 			// the same number.
-			gl_videoBitrate = ZENMEREXRegistry.getInt(a_registryHive, a_registryBase, "gl_videoBitrate", gl_videoBitrate);
-			gl_shmRingSize = ZENMEREXRegistry.getInt(a_registryHive, a_registryBase, "gl_shmRingSize", gl_shmRingSize);
+			gl_videoBitrate = QSRRegistry.getInt(a_registryHive, a_registryBase, "gl_videoBitrate", gl_videoBitrate);
+			gl_shmRingSize = QSRRegistry.getInt(a_registryHive, a_registryBase, "gl_shmRingSize", gl_shmRingSize);
 			// A stored ring size of exactly 5 is turned into 30 on every load. Any other value,
 			// including the default 25, is kept as stored.
 			if( gl_shmRingSize == 5 )
 			{
 				gl_shmRingSize = 30;
 			}
-			gs_videoResolution = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_videoResolution", gs_videoResolution);
+			gs_videoResolution = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_videoResolution", gs_videoResolution);
 			
 			
-			gs_recordFileTemplate = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_recordFileTemplate", gs_recordFileTemplate);
-			gs_recordFileTemplateSaved = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_recordFileTemplateSaved", gs_recordFileTemplateSaved);
-			gs_recordFileTemplatePipeline = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_recordFileTemplatePipeline", gs_recordFileTemplatePipeline);
-			gb_recordUseDuration = ZENMEREXRegistry.getBool(a_registryHive, a_registryBase, "gb_recordUseDuration", gb_recordUseDuration);
-			gl_recordDuration = ZENMEREXRegistry.getInt(a_registryHive, a_registryBase, "gl_recordDuration", gl_recordDuration);
-			gb_recordAddDate = ZENMEREXRegistry.getBool(a_registryHive, a_registryBase, "gb_recordAddDate", gb_recordAddDate);
-			gb_recordAddDateSaved = ZENMEREXRegistry.getBool(a_registryHive, a_registryBase, "gb_recordAddDateSaved", gb_recordAddDateSaved);
-			gb_recordAddTime = ZENMEREXRegistry.getBool(a_registryHive, a_registryBase, "gb_recordAddTime", gb_recordAddTime);
-			gb_recordAddTimeSaved = ZENMEREXRegistry.getBool(a_registryHive, a_registryBase, "gb_recordAddTimeSaved", gb_recordAddTimeSaved);
-			gb_recordAddFileNumber = ZENMEREXRegistry.getBool(a_registryHive, a_registryBase, "gb_recordAddFileNumber", gb_recordAddFileNumber);
-			gb_recordAddFileNumberSaved = ZENMEREXRegistry.getBool(a_registryHive, a_registryBase, "gb_recordAddFileNumberSaved", gb_recordAddFileNumberSaved);
-			gl_recordFileNumber = ZENMEREXRegistry.getInt(a_registryHive, a_registryBase, "gl_recordFileNumber", gl_recordFileNumber);
-			gs_recordFilenoFormat = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_recordFilenoFormat", gs_recordFilenoFormat);
-			gs_recordDateFormat = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_recordDateFormat", gs_recordDateFormat);
-			gs_recordTimeFormat = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_recordTimeFormat", gs_recordTimeFormat);
+			gs_recordFileTemplate = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_recordFileTemplate", gs_recordFileTemplate);
+			gs_recordFileTemplateSaved = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_recordFileTemplateSaved", gs_recordFileTemplateSaved);
+			gs_recordFileTemplatePipeline = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_recordFileTemplatePipeline", gs_recordFileTemplatePipeline);
+			gb_recordUseDuration = QSRRegistry.getBool(a_registryHive, a_registryBase, "gb_recordUseDuration", gb_recordUseDuration);
+			gl_recordDuration = QSRRegistry.getInt(a_registryHive, a_registryBase, "gl_recordDuration", gl_recordDuration);
+			gb_recordAddDate = QSRRegistry.getBool(a_registryHive, a_registryBase, "gb_recordAddDate", gb_recordAddDate);
+			gb_recordAddDateSaved = QSRRegistry.getBool(a_registryHive, a_registryBase, "gb_recordAddDateSaved", gb_recordAddDateSaved);
+			gb_recordAddTime = QSRRegistry.getBool(a_registryHive, a_registryBase, "gb_recordAddTime", gb_recordAddTime);
+			gb_recordAddTimeSaved = QSRRegistry.getBool(a_registryHive, a_registryBase, "gb_recordAddTimeSaved", gb_recordAddTimeSaved);
+			gb_recordAddFileNumber = QSRRegistry.getBool(a_registryHive, a_registryBase, "gb_recordAddFileNumber", gb_recordAddFileNumber);
+			gb_recordAddFileNumberSaved = QSRRegistry.getBool(a_registryHive, a_registryBase, "gb_recordAddFileNumberSaved", gb_recordAddFileNumberSaved);
+			gl_recordFileNumber = QSRRegistry.getInt(a_registryHive, a_registryBase, "gl_recordFileNumber", gl_recordFileNumber);
+			gs_recordFilenoFormat = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_recordFilenoFormat", gs_recordFilenoFormat);
+			gs_recordDateFormat = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_recordDateFormat", gs_recordDateFormat);
+			gs_recordTimeFormat = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_recordTimeFormat", gs_recordTimeFormat);
 			
 			
-			gs_clipFileTemplate = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_clipFileTemplate", gs_clipFileTemplate);
-			gs_clipPathOverride = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_clipPathOverride", gs_clipPathOverride);
-			gb_clipAddDate = ZENMEREXRegistry.getBool(a_registryHive, a_registryBase, "gb_clipAddDate", gb_clipAddDate);
-			gb_clipAddTime = ZENMEREXRegistry.getBool(a_registryHive, a_registryBase, "gb_clipAddTime", gb_clipAddTime);
-			gb_clipAddFileNumber = ZENMEREXRegistry.getBool(a_registryHive, a_registryBase, "gb_clipAddFileNumber", gb_clipAddFileNumber);
-			gl_clipFileNumber = ZENMEREXRegistry.getInt(a_registryHive, a_registryBase, "gl_clipFileNumber", gl_clipFileNumber);
-			gs_clipFilenoFormat = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_clipFilenoFormat", gs_clipFilenoFormat);
-			gs_clipDateFormat = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_clipDateFormat", gs_clipDateFormat);
-			gs_clipTimeFormat = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_clipTimeFormat", gs_clipTimeFormat);
+			gs_clipFileTemplate = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_clipFileTemplate", gs_clipFileTemplate);
+			gs_clipPathOverride = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_clipPathOverride", gs_clipPathOverride);
+			gb_clipAddDate = QSRRegistry.getBool(a_registryHive, a_registryBase, "gb_clipAddDate", gb_clipAddDate);
+			gb_clipAddTime = QSRRegistry.getBool(a_registryHive, a_registryBase, "gb_clipAddTime", gb_clipAddTime);
+			gb_clipAddFileNumber = QSRRegistry.getBool(a_registryHive, a_registryBase, "gb_clipAddFileNumber", gb_clipAddFileNumber);
+			gl_clipFileNumber = QSRRegistry.getInt(a_registryHive, a_registryBase, "gl_clipFileNumber", gl_clipFileNumber);
+			gs_clipFilenoFormat = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_clipFilenoFormat", gs_clipFilenoFormat);
+			gs_clipDateFormat = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_clipDateFormat", gs_clipDateFormat);
+			gs_clipTimeFormat = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_clipTimeFormat", gs_clipTimeFormat);
 			
 			
-			gs_stillFileTemplate = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_stillFileTemplate", gs_stillFileTemplate);
-			gs_stillPathOverride = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_stillPathOverride", gs_stillPathOverride);
-			gs_stillSaveAs = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_stillSaveAs", gs_stillSaveAs);
-			gb_stillAddDate = ZENMEREXRegistry.getBool(a_registryHive, a_registryBase, "gb_stillAddDate", gb_stillAddDate);
-			gb_stillAddTime = ZENMEREXRegistry.getBool(a_registryHive, a_registryBase, "gb_stillAddTime", gb_stillAddTime);
-			gb_stillAddFileNumber = ZENMEREXRegistry.getBool(a_registryHive, a_registryBase, "gb_stillAddFileNumber", gb_stillAddFileNumber);
-			gl_stillFileNumber = ZENMEREXRegistry.getInt(a_registryHive, a_registryBase, "gl_stillFileNumber", gl_stillFileNumber);
-			gs_stillFilenoFormat = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_stillFilenoFormat", gs_stillFilenoFormat);
-			gs_stillDateFormat = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_stillDateFormat", gs_stillDateFormat);
-			gs_stillTimeFormat = ZENMEREXRegistry.getString(a_registryHive, a_registryBase, "gs_stillTimeFormat", gs_stillTimeFormat);
+			gs_stillFileTemplate = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_stillFileTemplate", gs_stillFileTemplate);
+			gs_stillPathOverride = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_stillPathOverride", gs_stillPathOverride);
+			gs_stillSaveAs = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_stillSaveAs", gs_stillSaveAs);
+			gb_stillAddDate = QSRRegistry.getBool(a_registryHive, a_registryBase, "gb_stillAddDate", gb_stillAddDate);
+			gb_stillAddTime = QSRRegistry.getBool(a_registryHive, a_registryBase, "gb_stillAddTime", gb_stillAddTime);
+			gb_stillAddFileNumber = QSRRegistry.getBool(a_registryHive, a_registryBase, "gb_stillAddFileNumber", gb_stillAddFileNumber);
+			gl_stillFileNumber = QSRRegistry.getInt(a_registryHive, a_registryBase, "gl_stillFileNumber", gl_stillFileNumber);
+			gs_stillFilenoFormat = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_stillFilenoFormat", gs_stillFilenoFormat);
+			gs_stillDateFormat = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_stillDateFormat", gs_stillDateFormat);
+			gs_stillTimeFormat = QSRRegistry.getString(a_registryHive, a_registryBase, "gs_stillTimeFormat", gs_stillTimeFormat);
 
 			// Always returns true, and callers get no sign that any value was missing.
 			return true;
@@ -434,66 +434,66 @@ namespace PelnoVo
 		{
 			// Writes every field that loadFromRegistry reads, under the same value names. A field
 			// added to one method must be added to the other, or it will not survive a restart.
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_outputFileType", gs_outputFileType);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_outputFileType", gs_outputFileType);
 			
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_encoderType", gs_encoderType);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_encoderIdent", gs_encoderIdent);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_encoderLastSingleIdent", gs_encoderLastSingleIdent);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_encoderLastQuadIdent", gs_encoderLastQuadIdent);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_encoderInView", gs_encoderInView);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_encoderTarget", gs_encoderTarget);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_encoderSHM", gs_encoderSHM);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_encoderType", gs_encoderType);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_encoderIdent", gs_encoderIdent);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_encoderLastSingleIdent", gs_encoderLastSingleIdent);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_encoderLastQuadIdent", gs_encoderLastQuadIdent);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_encoderInView", gs_encoderInView);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_encoderTarget", gs_encoderTarget);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_encoderSHM", gs_encoderSHM);
 
-			ZENMEREXRegistry.setBool(a_registryHive, a_registryBase, "gb_encoderEnableWavAudio", gb_encoderEnableWavAudio);
+			QSRRegistry.setBool(a_registryHive, a_registryBase, "gb_encoderEnableWavAudio", gb_encoderEnableWavAudio);
 				
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_videoSource", gs_videoSource);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_videoColourFormat", gs_videoColourFormat);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_videoEncoder", gs_videoEncoder);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_videoResolution", gs_videoResolution);
-			ZENMEREXRegistry.setLong(a_registryHive, a_registryBase, "gl_videoBitrate", gl_videoBitrate);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_videoSource", gs_videoSource);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_videoColourFormat", gs_videoColourFormat);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_videoEncoder", gs_videoEncoder);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_videoResolution", gs_videoResolution);
+			QSRRegistry.setLong(a_registryHive, a_registryBase, "gl_videoBitrate", gl_videoBitrate);
 			// The ring size is written as stored, so a 5 set in code is saved as 5 but read back
 			// as 30.
-			ZENMEREXRegistry.setLong(a_registryHive, a_registryBase, "gl_shmRingSize", gl_shmRingSize);
+			QSRRegistry.setLong(a_registryHive, a_registryBase, "gl_shmRingSize", gl_shmRingSize);
 			
 			
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_recordFileTemplate", gs_recordFileTemplate);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_recordFileTemplateSaved", gs_recordFileTemplateSaved);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_recordFileTemplatePipeline", gs_recordFileTemplatePipeline);
-			ZENMEREXRegistry.setBool(a_registryHive, a_registryBase, "gb_recordUseDuration", gb_recordUseDuration);
-			ZENMEREXRegistry.setLong(a_registryHive, a_registryBase, "gl_recordDuration", gl_recordDuration);
-			ZENMEREXRegistry.setBool(a_registryHive, a_registryBase, "gb_recordAddDate", gb_recordAddDate);
-			ZENMEREXRegistry.setBool(a_registryHive, a_registryBase, "gb_recordAddDateSaved", gb_recordAddDateSaved);
-			ZENMEREXRegistry.setBool(a_registryHive, a_registryBase, "gb_recordAddTime", gb_recordAddTime);
-			ZENMEREXRegistry.setBool(a_registryHive, a_registryBase, "gb_recordAddTimeSaved", gb_recordAddTimeSaved);
-			ZENMEREXRegistry.setBool(a_registryHive, a_registryBase, "gb_recordAddFileNumber", gb_recordAddFileNumber);
-			ZENMEREXRegistry.setBool(a_registryHive, a_registryBase, "gb_recordAddFileNumberSaved", gb_recordAddFileNumberSaved);
-			ZENMEREXRegistry.setLong(a_registryHive, a_registryBase, "gl_recordFileNumber", gl_recordFileNumber);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_recordFilenoFormat", gs_recordFilenoFormat);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_recordDateFormat", gs_recordDateFormat);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_recordTimeFormat", gs_recordTimeFormat);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_recordFileTemplate", gs_recordFileTemplate);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_recordFileTemplateSaved", gs_recordFileTemplateSaved);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_recordFileTemplatePipeline", gs_recordFileTemplatePipeline);
+			QSRRegistry.setBool(a_registryHive, a_registryBase, "gb_recordUseDuration", gb_recordUseDuration);
+			QSRRegistry.setLong(a_registryHive, a_registryBase, "gl_recordDuration", gl_recordDuration);
+			QSRRegistry.setBool(a_registryHive, a_registryBase, "gb_recordAddDate", gb_recordAddDate);
+			QSRRegistry.setBool(a_registryHive, a_registryBase, "gb_recordAddDateSaved", gb_recordAddDateSaved);
+			QSRRegistry.setBool(a_registryHive, a_registryBase, "gb_recordAddTime", gb_recordAddTime);
+			QSRRegistry.setBool(a_registryHive, a_registryBase, "gb_recordAddTimeSaved", gb_recordAddTimeSaved);
+			QSRRegistry.setBool(a_registryHive, a_registryBase, "gb_recordAddFileNumber", gb_recordAddFileNumber);
+			QSRRegistry.setBool(a_registryHive, a_registryBase, "gb_recordAddFileNumberSaved", gb_recordAddFileNumberSaved);
+			QSRRegistry.setLong(a_registryHive, a_registryBase, "gl_recordFileNumber", gl_recordFileNumber);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_recordFilenoFormat", gs_recordFilenoFormat);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_recordDateFormat", gs_recordDateFormat);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_recordTimeFormat", gs_recordTimeFormat);
 			
 			
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_clipFileTemplate", gs_clipFileTemplate);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_clipPathOverride", gs_clipPathOverride);
-			ZENMEREXRegistry.setBool(a_registryHive, a_registryBase, "gb_clipAddDate", gb_clipAddDate);
-			ZENMEREXRegistry.setBool(a_registryHive, a_registryBase, "gb_clipAddTime", gb_clipAddTime);
-			ZENMEREXRegistry.setBool(a_registryHive, a_registryBase, "gb_clipAddFileNumber", gb_clipAddFileNumber);
-			ZENMEREXRegistry.setLong(a_registryHive, a_registryBase, "gl_clipFileNumber", gl_clipFileNumber);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_clipFilenoFormat", gs_clipFilenoFormat);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_clipDateFormat", gs_clipDateFormat);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_clipTimeFormat", gs_clipTimeFormat);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_clipFileTemplate", gs_clipFileTemplate);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_clipPathOverride", gs_clipPathOverride);
+			QSRRegistry.setBool(a_registryHive, a_registryBase, "gb_clipAddDate", gb_clipAddDate);
+			QSRRegistry.setBool(a_registryHive, a_registryBase, "gb_clipAddTime", gb_clipAddTime);
+			QSRRegistry.setBool(a_registryHive, a_registryBase, "gb_clipAddFileNumber", gb_clipAddFileNumber);
+			QSRRegistry.setLong(a_registryHive, a_registryBase, "gl_clipFileNumber", gl_clipFileNumber);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_clipFilenoFormat", gs_clipFilenoFormat);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_clipDateFormat", gs_clipDateFormat);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_clipTimeFormat", gs_clipTimeFormat);
 			
 			
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_stillFileTemplate", gs_stillFileTemplate);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_stillPathOverride", gs_stillPathOverride);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_stillSaveAs", gs_stillSaveAs);
-			ZENMEREXRegistry.setBool(a_registryHive, a_registryBase, "gb_stillAddDate", gb_stillAddDate);
-			ZENMEREXRegistry.setBool(a_registryHive, a_registryBase, "gb_stillAddTime", gb_stillAddTime);
-			ZENMEREXRegistry.setBool(a_registryHive, a_registryBase, "gb_stillAddFileNumber", gb_stillAddFileNumber);
-			ZENMEREXRegistry.setLong(a_registryHive, a_registryBase, "gl_stillFileNumber", gl_stillFileNumber);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_stillFilenoFormat", gs_stillFilenoFormat);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_stillDateFormat", gs_stillDateFormat);
-			ZENMEREXRegistry.setString(a_registryHive, a_registryBase, "gs_stillTimeFormat", gs_stillTimeFormat);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_stillFileTemplate", gs_stillFileTemplate);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_stillPathOverride", gs_stillPathOverride);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_stillSaveAs", gs_stillSaveAs);
+			QSRRegistry.setBool(a_registryHive, a_registryBase, "gb_stillAddDate", gb_stillAddDate);
+			QSRRegistry.setBool(a_registryHive, a_registryBase, "gb_stillAddTime", gb_stillAddTime);
+			QSRRegistry.setBool(a_registryHive, a_registryBase, "gb_stillAddFileNumber", gb_stillAddFileNumber);
+			QSRRegistry.setLong(a_registryHive, a_registryBase, "gl_stillFileNumber", gl_stillFileNumber);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_stillFilenoFormat", gs_stillFilenoFormat);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_stillDateFormat", gs_stillDateFormat);
+			QSRRegistry.setString(a_registryHive, a_registryBase, "gs_stillTimeFormat", gs_stillTimeFormat);
 			
 			// Always returns true, whatever the registry calls did.
 			return true;
