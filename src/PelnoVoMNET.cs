@@ -15,6 +15,7 @@ namespace PelnoVo
     /// </summary>
     internal class PelnoVoMNET
     {
+        public const int TRUE = 1;
 
         //*******************************************************************
         //                      NATIVE C DLL CALLS

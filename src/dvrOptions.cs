@@ -195,6 +195,11 @@ namespace PelnoVo
 		public string gs_recordDeSelect = "";
 		public string gs_bbda_extensions = "mpg,mp4";
 		public string gs_bbda_method = "percent=5.0";
+		/// <summary>captureMode: one source, a quad of sources, or every source.</summary>
+		public enum Modes { SINGLE = 0, QUAD = 1, MULTIALL = 2 }
+		/// <summary>The main window's display mode: one preview, or every connected source.</summary>
+		public enum displayModes { SINGLE = 0, MULTICONNECT = 2 }
+
 		public tbl_previewWindowConfig gx_previewWindowConfig;	// local previwewConfig
 		public tbl_encoderConfig gx_encoder_dvcihd = null;
 		public tbl_rtspConfig gx_encoder_rtsp1 = null;

@@ -12,12 +12,9 @@ using System.Runtime.CompilerServices;
 using Microsoft.CSharp;
 using System.Linq;
 using System.Management;
-using PelnoVo.HDC;
 using System.Web;
 
-using VU_MeterLibrary;
-using AudioDeviceUtil;
-using AudioDeviceMMNET;
+using PelnoVo.AudioDevice;
 #endregion namespace_imports
 namespace PelnoVo.DVCiHD
 {

@@ -4,11 +4,8 @@ using System.Management.Automation;
 using System.Windows.Forms;
 using NAudio.Wave;
 using NAudio.CoreAudioApi;
-using VU_MeterLibrary;
-using AudioDeviceUtil;
-using PelnoVoIPCCU;
+using PelnoVo.AudioDevice;
 using PelnoVo;
-using PelnoVo.DSControls;
 using PelnoVo.DVCiHD;
 
 namespace PelnoVo.DVCiHD

@@ -629,7 +629,7 @@ namespace PelnoVo.DVCiHD
         }
         ix_httpd = null;
       }
-      ix_httpd = new PelnoVo.Httpd.PelnoVoHTTPListener(m_appOptions.httpAuthenticate);
+      ix_httpd = new PelnoVo.HttpdNG.PelnoVoHTTPListener(m_appOptions.httpAuthenticate);
       ix_httpd.ix_options = m_appOptions;
       ix_httpd.ix_main = this;
       ix_httpd.BaseUrl = m_appOptions.httpBaseUrl;
@@ -648,24 +648,24 @@ namespace PelnoVo.DVCiHD
       ix_httpd.authenticateLocal = m_appOptions.httpAuthenticateLocal;
       ix_httpd.addUser(m_appOptions.httpUser, m_appOptions.httpPasswd);
       ix_httpd.FileBasePath = "c:\\DVR2\\www";
-      ix_httpd.addWorker("dummy.html",               new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerDefaultRequestHandler));
-      ix_httpd.addWorker("jpg/image.jpg",            new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerImageRequestHandler));
-      ix_httpd.addWorker("media/getimage",           new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerImageRequestHandler));
-      ix_httpd.addWorker("media/getvideo",           new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerVideoRequestHandler));
-      ix_httpd.addWorker("media/getlist",            new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerFolderRequestHandler));
-      ix_httpd.addWorker("media/delete",             new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerDeleteRequestHandler));
-      ix_httpd.addWorker("control/record",           new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
-      ix_httpd.addWorker("control/stop",             new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
-      ix_httpd.addWorker("control/clipstart",        new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
-      ix_httpd.addWorker("control/clipstop",         new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
-      ix_httpd.addWorker("control/still",            new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
-      ix_httpd.addWorker("control/zoom",             new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
-      ix_httpd.addWorker("control/focus",            new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
-      ix_httpd.addWorker("control/status",           new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
-      ix_httpd.addWorker("control/capability",       new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
-      ix_httpd.addWorker("control/overlay",          new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
-      ix_httpd.addWorker("control/get",              new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
-      ix_httpd.addWorker("control/set",              new PelnoVo.Httpd.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
+      ix_httpd.addWorker("dummy.html",               new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerDefaultRequestHandler));
+      ix_httpd.addWorker("jpg/image.jpg",            new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerImageRequestHandler));
+      ix_httpd.addWorker("media/getimage",           new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerImageRequestHandler));
+      ix_httpd.addWorker("media/getvideo",           new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerVideoRequestHandler));
+      ix_httpd.addWorker("media/getlist",            new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerFolderRequestHandler));
+      ix_httpd.addWorker("media/delete",             new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerDeleteRequestHandler));
+      ix_httpd.addWorker("control/record",           new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
+      ix_httpd.addWorker("control/stop",             new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
+      ix_httpd.addWorker("control/clipstart",        new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
+      ix_httpd.addWorker("control/clipstop",         new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
+      ix_httpd.addWorker("control/still",            new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
+      ix_httpd.addWorker("control/zoom",             new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
+      ix_httpd.addWorker("control/focus",            new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
+      ix_httpd.addWorker("control/status",           new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
+      ix_httpd.addWorker("control/capability",       new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
+      ix_httpd.addWorker("control/overlay",          new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
+      ix_httpd.addWorker("control/get",              new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
+      ix_httpd.addWorker("control/set",              new PelnoVo.HttpdNG.PelnoVoHttpCallback(ix_httpd.httpdListenerControlRequestHandler));
 
       // The listener is fully built before the licence check, but it is started only when the HTTP
       // licence check returns 1; otherwise it stays created and stopped, and false is returned.

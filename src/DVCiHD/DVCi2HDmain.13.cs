@@ -6,15 +6,11 @@ using System.Windows.Forms;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using NAudio;
-using VU_Meter;
 using NAudio.CoreAudioApi;
 using NAudio.Wave;
 using PelnoVo;
-using PelnoVo.Httpd;
-using PelnoVo.DVR;
-using PelnoVo.CharacterDisplay;
+using PelnoVo.HttpdNG;
 using PelnoVo.HDEncoder;
-using PelnoVo.SimpleChat;
 
 namespace PelnoVo.DVCiHD
 {
@@ -47,7 +43,7 @@ namespace PelnoVo.DVCiHD
 				// Failures here are swallowed so that a missing or broken audio manager cannot
 				// stop the rest of the shutdown. Unhooking the callback before dropping the
 				// reference keeps device notifications from arriving during teardown.
-				ix_audioDevManager.AudioDeviceEvent -= new EventHandler<AudioDeviceUtil.AudioDeviceNotificationEventArgs>(audioEventCallback);
+				ix_audioDevManager.AudioDeviceEvent -= new EventHandler<PelnoVo.AudioDevice.AudioDeviceNotificationEventArgs>(audioEventCallback);
 				ix_audioDevManager.RegisterForNotification = false;
 				ix_audioDevManager = null;
 			}

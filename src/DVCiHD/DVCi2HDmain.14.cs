@@ -9,7 +9,6 @@ using System.Security.Principal;
 using System.Net.Mail;
 using PelnoVo;
 using PelnoVo.HDEncoder;
-using PelnoVo.Player;
 
 using NAudio;
 using NAudio.CoreAudioApi;
@@ -1026,7 +1025,7 @@ namespace PelnoVo.DVCiHD {
 				ix_encoder.enableAudioRecording = m_appOptions.gx_encoder_dvcihd.encoderEnableWavAudio;
 				ix_encoder.peakAudioMetering = m_appOptions.gb_vu_peakMeter;
 				ix_encoder.updateGui += new PelnoVoGuiStatusUpdate(guiStateCallback);
-				ix_httpd.imageServer += new PelnoVo.Httpd.PelnoVoImageServer(ix_encoder.image_SaveToStream);
+				ix_httpd.imageServer += new PelnoVo.HttpdNG.PelnoVoImageServer(ix_encoder.image_SaveToStream);
 				ix_encoder.httpd_basePath = ix_httpd.FileBasePath;
 				ix_encoder.encoderStart(true, pb_status.Handle, m_appOptions.audioDelay);
 				Console.WriteLine("{0} MultiConnect: AudioEncoder Started ", System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));

@@ -6,7 +6,7 @@ using System.Drawing.Imaging;
 using NAudio.Mixer;
 using NAudio.CoreAudioApi;
 using NAudio.Wave;
-using AudioDeviceUtil;
+using PelnoVo.AudioDevice;
 using System.Management;
 using System.Management.Automation;
 

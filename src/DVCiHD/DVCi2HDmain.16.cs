@@ -2,11 +2,9 @@ using System;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using PelnoVo;
-using PelnoVo.DVCommon;
 using System.Management;
 using System.Management.Automation;
 using System.Timers;
-using PelnoVo.Graphics;
 
 namespace PelnoVo.DVCiHD
 {

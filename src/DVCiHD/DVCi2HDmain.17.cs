@@ -6,7 +6,6 @@ using System.Net.Sockets;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 
-using fDevUtil;
 
 namespace PelnoVo.DVCiHD
 {
@@ -579,8 +578,8 @@ namespace PelnoVo.DVCiHD
             }
 
             // Runs after both paths, whether or not the save succeeded, so the displayed info is
-            // refreshed with ForceNewInfo.
-            wf_DVRinfo_set(0x22000, ForceNewInfo: true);
+            // refreshed.
+            wf_DVRinfo_set(0x22000, true);
 
             return true;
         }

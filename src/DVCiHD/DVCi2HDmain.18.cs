@@ -4,13 +4,10 @@ using System.IO;
 using System.Xml.Serialization;
 using System.Text;
 
-using qsrCOMMON;
 
 using PelnoVo.HDEncoder;
 using PelnoVo.DVCiHD.GPIO;
-using LoadingDialogExample;
 
-using IBMU.OSK;
 
 
 namespace PelnoVo.DVCiHD

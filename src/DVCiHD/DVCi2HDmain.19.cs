@@ -432,7 +432,7 @@ namespace PelnoVo.DVCiHD {
                 Console.WriteLine("{0} BBOX MultiCaptureMode", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));
                 id_BBoxTimecode = 0;
 
-                zenmerexPropertyBag qpp = new zenmerexPropertyBag();
+                qsrPropertyBag qpp = new qsrPropertyBag();
                 qpp.add("numberFormat", m_appOptions.numberFormat);
                 qpp.add("fileDateFormat", m_appOptions.fileDateFormat);
                 qpp.add("fileTimeFormat", m_appOptions.fileTimeFormat);
@@ -624,7 +624,7 @@ namespace PelnoVo.DVCiHD {
                         }
                     }
 
-                    zenmerexPropertyBag qpp = new zenmerexPropertyBag();
+                    qsrPropertyBag qpp = new qsrPropertyBag();
                     qpp.add("numberFormat", m_appOptions.numberFormat);
                     qpp.add("fileDateFormat", m_appOptions.fileDateFormat);
                     qpp.add("fileTimeFormat", m_appOptions.fileTimeFormat);

@@ -8,8 +8,7 @@ using System.Text.RegularExpressions;
 using System.Diagnostics;
 using System.Linq;
 using System.Web;
-using AudioDeviceUtil;
-using PelnoVoIPCCU;
+using PelnoVo.AudioDevice;
 using System.Xml.Serialization;
 using System.Management;
 

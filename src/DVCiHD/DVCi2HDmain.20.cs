@@ -13,7 +13,6 @@ using System.Management;
 
 using PelnoVo.DVCiHD;
 using PelnoVo.HDEncoder;
-using NAudioDevices;
 using PelnoVo.MediaResume;
 using NAudio.CoreAudioApi;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using AudioDeviceUtil;
+using PelnoVo.AudioDevice;
 using PelnoVo;
 using System.Xml.Serialization;
 using NAudio.Wave;

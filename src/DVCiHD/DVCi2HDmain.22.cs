@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using PelnoVo.HDEncoder;
 using PelnoVo.DVCiHD.GPIO;
-using gpioController;
 
 namespace PelnoVo.DVCiHD {
   public partial class DVCi2HDmain : System.Windows.Forms.Form {

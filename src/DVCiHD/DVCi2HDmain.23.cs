@@ -8,9 +8,8 @@ using System.IO.Pipes;
 using System.Timers;
 using System.Net.Sockets;
 using System.Windows.Forms;
-using PelnoVo.DVCiHD.ProntoProtocol;
 using NAudio.CoreAudioApi;
-using AudioDeviceUtil;
+using PelnoVo.AudioDevice;
 
 
 namespace PelnoVo.DVCiHD

@@ -13,16 +13,13 @@ using System.Windows.Forms;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 
-using AudioDeviceUtil;
+using PelnoVo.AudioDevice;
 
 using PelnoVo;
 using PelnoVo.HDEncoder;
 using System.Security.AccessControl;
-using MetaData;
 using System.Xml.Linq;
 using Microsoft.Win32;
-using UserManager;
-using Automation;
 
 namespace PelnoVo.DVCiHD
 {

@@ -7,7 +7,6 @@ using System.Management.Automation.Remoting;
 using System.Windows.Forms;
 using System.Net.Sockets;
 
-using VU_MeterLibrary;
 using NAudio.CoreAudioApi;
 using NAudio.Wave;
 using NAudio.Wave.WaveFormats;

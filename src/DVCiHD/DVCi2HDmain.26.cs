@@ -7,11 +7,8 @@ using System.Security.Cryptography;
 using System.Windows.Forms;
 using System.Xml.Linq;
 
-using PelnoVoIPCCU;
-using PelnoVo.AXChannels;           // VU-Meters
 using PelnoVo.HDEncoder;            // dvrOS,encoder
 using NAudio.Wave;
-using VU_Meter;
 
 namespace PelnoVo.DVCiHD
 {

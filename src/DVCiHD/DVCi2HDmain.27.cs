@@ -10,8 +10,6 @@ using System.Web;
 using System.Management;
 using System.Xml.Serialization;
 
-using VU_MeterLibrary;
-using MCCIP;
 using PelnoVo.HDEncoder;
 using NAudio;
 using NAudio.Wave;

@@ -6,8 +6,6 @@ using System.Text;
 
 using PelnoVo.HDEncoder;
 
-using PelnoVoAudioDeviceUtil;
-using PelnoVo.NAudio.CoreAudioApi;
 
 namespace PelnoVo.DVCiHD {
 	public partial class DVCi2HDmain : System.Windows.Forms.Form {

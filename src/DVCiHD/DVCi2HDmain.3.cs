@@ -2,16 +2,12 @@ using System;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Diagnostics;
-using IWshRuntimeLibrary;
-using PelnoVoIPCCU;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
 using System.Management;
 using NAudio.Wave;
 using System.Collections.Concurrent;
 using System.Management.Instrumentation;
-using PelnoVo.Interface.Exports;
-using PelnoVo.Interface.Error;
 
 
 

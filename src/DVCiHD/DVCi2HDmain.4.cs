@@ -8,7 +8,6 @@ namespace PelnoVo.DVCiHD
 {
     using System.IO;
     using NAudio.Wave;
-    using DVCiHD_NM_UT.Custom.DVCiHD;
 
     public partial class DVCi2HDmain : System.Windows.Forms.Form
     {

@@ -11,7 +11,6 @@ using System.Management.Automation.Runspaces;
 using NAudio.Wave;
 using PelnoVo;
 using PelnoVo.DVCiHD;
-using DDLMC;
 
 namespace PelnoVo.DVCiHD
 { 

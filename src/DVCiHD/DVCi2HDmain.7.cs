@@ -9,11 +9,6 @@ using System.CodeDom.Compiler;
 using Microsoft.CSharp;
 using NAudio;
 using NAudio.Wave;
-using Vssc900;
-using VU_Meter;
-using PelnoVoIPCCU;
-using PelnoVo.core;
-using PelnoVo.workers;
 
 namespace PelnoVo.DVCiHD
 {

@@ -5,10 +5,8 @@ using Microsoft.Win32;
 using System.Security;
 using System.IO.Ports;
 using System.Net.Sockets;
-using VU_MeterLibrary;
-using PelnoVoIPCCU;
 
-using AudioDeviceUtil;
+using PelnoVo.AudioDevice;
 using NAudio.CoreAudioApi;
 using NAudio.CoreAudioApi.Interfaces;
 

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
 using NAudio.Mixer;
-using VU_MeterLibrary;
 using System.Management;
 using System.Net.NetworkInformation;
 using System.Management.Automation;

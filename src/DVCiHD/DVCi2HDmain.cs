@@ -380,7 +380,7 @@ namespace PelnoVo.DVCiHD
         public DVCi2HDmain()
         {
             gs_title = "DVR2 - Digital Video Recorder ";
-            ix_audioDevManager = new AudioDeviceUtil.AudioDeviceManager();
+            ix_audioDevManager = new PelnoVo.AudioDevice.AudioDeviceManager();
             is_currentAudioDevice = "";
             is_defaultAudioDevice = "";
             is_defaultAudioDeviceId = "";

@@ -2,7 +2,7 @@ using System;
 using System.Management.Automation;
 using System.Windows.Forms;
 using PelnoVo.HDEncoder;
-using PelnoVo.Httpd;
+using PelnoVo.HttpdNG;
 using spa = System.Management.Automation;
 
 namespace PelnoVo.DVCiHD {

@@ -4,17 +4,6 @@ using System.Linq;
 using System.Windows.Forms;
 using System.IO;
 
-using PelnoVoMNET;
-using PelnoVoIPCCU;
-using PelnoVoAGControl;
-using PelnoVoDVCi;
-using PelnoVoDVCiHD;
-using PelnoVoDVCiHDHW;
-using PelnoVoDVCiHDOS;
-using PelnoVo_PDL;
-using PelnoVo_PNU;
-using PelnoVoUDP;
-using PelnoVoCustomDrawControls;
 
 namespace PelnoVo.DVCiHD
 {

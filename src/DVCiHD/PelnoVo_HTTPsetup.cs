@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.IO;
 
-using PelnoVo.Httpd;
+using PelnoVo.HttpdNG;
 using PelnoVo.DVCiHD.Properties;
 
 namespace PelnoVo.DVCiHD

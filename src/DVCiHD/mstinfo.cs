@@ -443,6 +443,21 @@ namespace PelnoVo.DVCiHD
         public const int DVRSET_SHOWEVENT = 1048576;
         public const int MSTSET_MAX = 2097152;
 
+        /// <summary>
+        /// The groups of DVR state that DVCi2HDmain.wf_DVRinfo_set publishes, as DVRSET bits.
+        /// </summary>
+        public enum DVR_INFO_OPTIONS
+        {
+            STATUS = DVRSET_DVRSTATES,
+            RECORD_TEMPLATE = DVRSET_DVRINFO,
+            RECORD_TIMECODE = DVRSET_DVRRECINFO,
+            RECORDCLIP = DVRSET_DVRCLIPINFO,
+            CLIP_TIMECODE = DVRSET_DVRCLIPINFO,
+            STILL_TIMECODE = DVRSET_DVRSTILLINFO,
+            EVENTCOMMAND = DVRSET_CMD_RETURN,
+            ENCODER_CONFIG = DVRSET_DVRCONFIG,
+        }
+
         // nominally defined in dngMSTsdk dngMSTprovider.h, provider data structure
         public const int MST_MAXPROVIDER_TPS    = 4 ;
         public const int MST_MAXPROVIDER_PARAMS = 64;

@@ -1,4 +1,3 @@
-using PelnoVo.Utilities;
 
 using System;
 using System.Windows.Forms;

@@ -1,12 +1,9 @@
 using System;
 using System.Windows.Forms;
-using COMMS_PROTOCOL; 
 using System.Runtime.InteropServices;
 using System.IO;
 using System.Drawing.Imaging;
 using System.Management.Automation;
-using assys;
-using VU_Meter;
 
 namespace PelnoVo.DVCiHD {
     public partial class setup : Form {

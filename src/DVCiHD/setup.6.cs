@@ -6,8 +6,6 @@ using System.Security.Principal;
 using System.Windows.Forms;
 using NAudio.CoreAudioApi;
 using PelnoVo;
-using VU_MeterLibrary;
-using PelnoVoDVCiHD3;
 
 namespace PelnoVo.DVCiHD
 {

@@ -9,7 +9,7 @@ using System.Management;
 using NAudio.MediaFoundation;
 using System.Management.Automation;
 using System.Management.Automation.Runspaces;
-using PelnoVo.Httpd;
+using PelnoVo.HttpdNG;
 using NAudio.CoreAudioApi;
 
 namespace PelnoVo.DVCiHD

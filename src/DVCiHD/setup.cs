@@ -1,8 +1,7 @@
 using System.ComponentModel;
 using System.Windows.Forms;
-using PelnoVo.license;
 using PelnoVo.DVCiHD.GPIO;
-using AudioDeviceUtil;
+using PelnoVo.AudioDevice;
 using System.Management;
 using System.Web.UI.WebControls;
 

@@ -7,8 +7,6 @@ using System.Threading;
 using NAudio.Wave;
 using NAudio.CoreAudioApi;
 
-using VU_MeterLibrary;
-using PelnoVoIPCCU;
 
 namespace PelnoVo.DVCiHD
 {

@@ -1,5 +1,6 @@
 using System;
 using System.Net;
+using PelnoVo.HttpdNG;
 
 namespace PelnoVo.Httpd
 {

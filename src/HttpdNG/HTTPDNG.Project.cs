@@ -52,6 +52,8 @@ namespace PelnoVo.HttpdNG
             set { this.UriBaseAddress = value; }
         }
 
+        public bool authenticateViaHeader { get; set; }
+
         public bool authenticate
         {
             get

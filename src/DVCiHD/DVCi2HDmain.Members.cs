@@ -1,0 +1,202 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Runtime.InteropServices;
+using System.Security.Principal;
+using System.Windows.Forms;
+using Microsoft.Win32;
+using PelnoVo.AudioDevice;
+using PelnoVo.DVCiHD.GPIO;
+using PelnoVo.HDEncoder;
+using PelnoVo.HttpdNG;
+using PelnoVo.MediaResume;
+
+namespace PelnoVo.DVCiHD
+{
+	/// <summary>
+	/// The main window's state fields, constants, delegates and the small members that its other
+	/// parts call.
+	/// </summary>
+	public partial class DVCi2HDmain
+	{
+		#region constants and enums
+		const int WM_SETTEXT = (int)WINPROC.WM_SETTEXT;
+		const int WM_GETTEXT = (int)WINPROC.WM_GETTEXT;
+		const int WM_GETTEXTLENGTH = (int)WINPROC.WM_GETTEXTLENGTH;
+		const int DBT_DEVICEARRIVAL = 0x8000;
+		const int DVRINFO_DVR_INITIALIZED = 0x8001;
+
+		// capture callbacks arrive at WM_USER+0..15, encoder callbacks at WM_USER+70..77 (WndProc)
+		const int UMSG_ENCODER_CONNECT = WINPROC.WM_USER;
+		const int UMSG_ENCODER_ENCODE = WINPROC.WM_USER + 70;
+		const int CODEC_NOT_CREATED = 1;
+		const int CAPTUREMODE_MULTIALL = 2;
+		const int ENCODER_DISPLAY_SINGLE = 0;
+		const int ENCODER_DISPLAY_MULTI = 2;
+		const int ENCODER_DISPLAY_THUMB = 4;
+
+		/// <summary>dvrOptions.captureMode: 0 single source, 1 multi (quad), 2 every source.</summary>
+		public enum CaptureMode { Single = 0, Multi = 1, Multiall = 2 }
+		public static class CaptureModes { public const int CAPTURE_SINGLE = 0; }
+		public static class displayMode { public const int single = 0; public const int heirarchal = 1; }
+		/// <summary>ii_displayMode: the SINGLE / QUAD / THUMB choice of ddlb_mode.</summary>
+		public enum DisplayMode { MODE_SINGLE = 0, Single = 0, MODE_QUAD = 2, Quad = 2, Thumb = 4 }
+		public enum enumClipMode { SINGLE = 0 }
+		public enum enumVideoSource { COMPOSITE = 0, Y_C_INT = 1, YPbPr_INT = 2, Y_C_BASEBAND_BNC = 3 }
+		public enum eRecordButtonState { RECORD_BUTTON_READY = 0, RECORD_BUTTON_DISABLED = 1 }
+		public enum eStopButtonState { STOP_BUTTON_READY = 0, STOP_BUTTON_DISABLED = 1 }
+		public enum DVRsetTag { NeoPixels = 0x10000 }
+		public static class dvrLicense { public enum dvrLICENCE_MAX { DVRV_SDI = 16 } }
+		public static class NMC { public const int G_CMDUPDATE = 1; public const int G_CMDOK = 0; public const int G_CMDERR = -1; }
+		public static class PelnoVoDVC
+		{
+			public const int CAPTURE_SINGLE = 0;
+			public const int CAPTURE_MANUAL = 1;
+			public const int CAPTURE_PREVIEW = 2;
+			public const int DISPLAY_FULLPAUSE = 5;
+			public const int DISPLAY_LIVEPAUSE = 6;
+			public const int OVERLAY_LEVEL_TYPEWRITER = 1;
+			public const int STANDARD_PAL = 0;
+			public const int STANDARD_NTSC = 1;
+		}
+		public static class PelnoVoIPCVU
+		{
+			public const int IPCVU_KeyboardChar = 200;
+			public const int IPCVU_KeyboardKeyCode = 201;
+			public const int IPCVU_KeyboardFunctionKey = 202;
+			public const int IPCVU_KeyboardControlKeyCode = 203;
+			public const int IPCVU_KeyboardHomeClean = 204;
+		}
+		#endregion
+
+		#region delegates (for Invoke onto the form's thread)
+		public delegate bool cf_recordDelegate(string as_alternateFilename);
+		public delegate bool cf_stopDelegate();
+		public delegate bool cf_stillDelegate(string as_alternateFilename, string as_format);
+		public delegate bool cf_clipStartDelegate(string as_alternateFilename, int ai_duration, bool allowGui);
+		public delegate bool cf_clipStopDelegate(bool allowGui);
+		public delegate string cf_getStatusDelegate(bool writeHtml);
+		public delegate string cf_getMessageDelegate();
+		public delegate string cf_setOptionDelegate(string as_optionName, string as_optionValue);
+		public delegate string cf_getOptionDelegate(string as_optionName);
+		public delegate bool cf_setOverlayTextDelegate(string overlayText, int aX, int aY);
+		public delegate bool cf_setOverlayImageDelegate(string overlayText, int aX, int aY);
+		public delegate bool cf_setOverlayRegionDelegate(string overlayText, int aX, int aY);
+		public delegate bool cf_setOverlayStateDelegate(bool switchOn);
+		public delegate bool cf_clearOverlayDelegate();
+		public delegate void updateRecTimecodeDelegate(UInt64 timecode, UInt64 startTimecode);
+		public delegate void updateClipTimecodeDelegate(UInt64 timecode, UInt64 startTimecode);
+		public delegate void guiStateCallbackDeligate(string StatusMessage, bool bConnected, bool bStreaming, bool bRecordActive, bool bClipActive);
+		public delegate void fadeSettingsTest(fullScreenCursorInfo aCursorInfo, Boolean testMax);
+		public delegate void fadeSettingsClose(fullScreenCursorInfo aCursorInfo, Boolean bSaveSettings);
+		#endregion
+
+		#region Win32
+		[DllImport("user32.dll", CharSet = CharSet.Ansi)]
+		static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
+		[DllImport("user32.dll")]
+		static extern IntPtr SendMessage(IntPtr hWnd, int Msg, IntPtr wParam, IntPtr lParam);
+		[DllImport("user32.dll")]
+		static extern bool PostThreadMessage(uint threadId, uint msg, IntPtr wParam, IntPtr lParam);
+		#endregion
+
+		#region fields
+		public static bool gb_exitIgnored = false;
+
+		PelnoVoLicenseInfo m_licenseInfo = new PelnoVoLicenseInfo();
+		dvrOptions m_appRemoteOptions;
+		public MSTinfo ix_MSTinfo;
+		PelnoVoMNET ix_mnet;
+		PelnoVoHTTPListener ix_httpd;
+		public PelnoVoHTTPListener httpd { get { return ix_httpd; } }
+		PelnoVoEncoder ix_encoder;
+		gpioInterface ix_gpio;
+		dvrOS_instance m_singleDevice;
+		IntPtr m_singleDeviceWindow;
+		dvrENC_instance m_singleEncoder;
+		public Process ix_MST;
+		Process ix_BBDA;
+		Process ix_DDL;
+		bbdaSHM ix_shm_BBDA;
+		sMediaResume ix_recordResumeMedia;
+		sMediaResume ix_clipResumeMedia;
+		serialOutput m_overlayExternalSerial;
+		FS_statusBar m_FS_StatusBar;
+		fullScreenCursorInfo m_cursorInfo;
+		setupFade iw_FadeSetup;
+		w_VideoPreview[] iw_PopOutVideoWindow = new w_VideoPreview[16];
+		ToolStripMenuItem ix_channelRecordMenu;
+
+		int m_multiNoSource;
+		int m_multiSelectedSingle = -1;
+		int ii_captureMode;
+		int ii_displayMode;
+		bool ib_previewActive;
+		bool ib_unloading;
+		bool ib_isDedicatedBlackBox;
+		bool ib_allowThumbEncodeMenu;
+		bool m_bTranscoding;
+		bool m_bEncoderOpenRetry;
+		bool m_bAutoClear_SelectedEncoderHighlight;
+
+		bool ib_recordActive, ib_recordPaused, ib_recordResumed, ib_recordPauseEnding, ib_recordPauseAllowed;
+		bool ib_recordRemoteStarted, ib_recordStopSignalled;
+		int ib_recordStopping;
+		bool ib_clipActive, ib_clipPaused, ib_clipResumed, ib_clipPauseEnding, ib_clipPauseAllowed, ib_clipRemoteStarted;
+		int ib_clipStopping;
+		bool ib_bboxActive;
+		bool ib_audioActive, ib_audio_detected;
+		bool ib_MST_isDualOutput, ib_MST_allowMultiOverlay;
+		bool ib_lamp_MouseDown;
+		bool ib_gpio_recordActive, gpio_recordActive;
+
+		int m_singleRecordTaskId, m_singleClipTaskId, m_singleBBoxTaskId;
+		int il_window_wHnd, il_window_msgID;
+		int il_bootTime, il_encStartTime, il_lastEncTime, il_lastTimeSync;
+		int il_recStartTime, il_recFileStartTime, il_recLastTimecode;
+		int il_clipStartTime, il_clipLastTimecode;
+		int il_BBoxStartTime, il_BBoxFileStartTime, il_BBoxLastTimecode;
+		int il_adhoc_clipping;
+		int il_signalRemote;
+		long il_signalRemoteHwnd;
+		int il_previewRemote, il_previewRemoteChannel;
+		double id_videoTimecode, id_clipTimecode, id_BBoxTimecode;
+		double id_store_capacity, id_store_remaining;
+		int ii_typewriterWidth, ii_typewriterHeight;
+		int ii_mouseDown_x, ii_mouseDown_y;
+		int ii_mediaTic, ii_mediaTicTCUpdate;
+		int ii_audio_maxLevel;
+		int ii_lampLast;
+		int ii_gpio_heartbeatTic, ii_disk_heartbeatTic;
+		int ii_BBDAstatus;
+		long gl_serial, gl_dserial, gl_keyserial, gl_keydserial;
+		string is_path;
+
+		Image ix_preview_image, ix_preview_Configured, ix_preview_NotConfigured, ix_previewWait, ix_previewError, ix_logo_image;
+		Image ix_spaz_okImage, ix_spaz_recImage, ix_spaz_stopImage, ix_spaz_errImage, ix_spaz_transWaitImage, ix_spaz_transWait2Image;
+		Image ix_rec_enabled, ix_rec_disabled, ix_recPaused_enabled, ix_recPaused_disabled, ix_stop_enabled, ix_stop_disabled;
+		#endregion
+
+		#region wrapper properties (the controls are written on the form's thread)
+		void onUi(Action a) { if (InvokeRequired) Invoke(a); else a(); }
+		string st_filename_Text { get { return st_filename.Text; } set { onUi(() => st_filename.Text = value); } }
+		string st_info_Text { get { return st_info.Text; } set { onUi(() => st_info.Text = value); } }
+		string st_timecode_Text { get { return st_timecode.Text; } set { onUi(() => st_timecode.Text = value); } }
+		Color st_timecode_ForeColor { get { return st_timecode.ForeColor; } set { onUi(() => st_timecode.ForeColor = value); } }
+		Color st_timecode_BackColor { get { return st_timecode.BackColor; } set { onUi(() => st_timecode.BackColor = value); } }
+		string st_transcodeQ_Text { get { return st_transcodeQ.Text; } set { onUi(() => st_transcodeQ.Text = value); } }
+		string st_storeValue_Text { get { return st_storeValue.Text; } set { onUi(() => st_storeValue.Text = value); } }
+		int st_store_Value { get { return st_store.Value; } set { onUi(() => st_store.Value = Math.Max(st_store.Minimum, Math.Min(st_store.Maximum, value))); } }
+		Color st_store_ForeColor { get { return st_store.ForeColor; } set { onUi(() => st_store.ForeColor = value); } }
+		string st_audioDefaultChanged_Text { get { return st_audioDefaultChanged.Text; } set { onUi(() => st_audioDefaultChanged.Text = value); } }
+		bool st_audioDefaultChanged_Visible { get { return st_audioDefaultChanged.Visible; } set { onUi(() => st_audioDefaultChanged.Visible = value); } }
+		int volMeter_Level { get { return vuMeter1.Value; } set { onUi(() => vuMeter1.Value = Math.Max(vuMeter1.Minimum, Math.Min(vuMeter1.Maximum, value))); } }
+		Color volMeter_BackColor { get { return vuMeter1.BackColor; } set { onUi(() => vuMeter1.BackColor = value); } }
+		bool m_recordActive { get { return ib_recordActive; } }
+		bool m_clipActive { get { return ib_clipActive; } }
+		bool m_bboxActive { get { return ib_bboxActive; } }
+		#endregion
+	}
+}

@@ -1,0 +1,6 @@
+namespace PelnoVo.HDEncoder
+{
+	public class PelnoVoEncoder
+	{
+	}
+}

@@ -1,0 +1,6 @@
+namespace PelnoVo.MediaResume
+{
+	public class sMediaResume
+	{
+	}
+}

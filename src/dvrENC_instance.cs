@@ -1,0 +1,6 @@
+namespace PelnoVo
+{
+	public class dvrENC_instance
+	{
+	}
+}
