@@ -659,7 +659,7 @@ namespace PelnoVo.DVCiHD
                     if (m_multiDevice[m_multiSelectedSingle] != null)
                     {
                         //  acount for all the movement needed between AB/CD and 1/2/3/4 and SDI/DOC modes..
-                        if (m_multiSourceEncodeSlotIdent[m_multiSelectedSingle] >= 0)
+                        if (m_multiSourceEncodeSlotIdent[m_multiSelectedSingle] != null)
                             m_multiDevice[m_multiSelectedSingle].showProperties();
                         else
                             m_multiDevice[m_multiSelectedSingle].showProperties();

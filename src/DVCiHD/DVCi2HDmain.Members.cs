@@ -93,6 +93,17 @@ namespace PelnoVo.DVCiHD
 		public delegate void fadeSettingsClose(fullScreenCursorInfo aCursorInfo, Boolean bSaveSettings);
 		#endregion
 
+		/// <summary>A logical volume's device-change record (WM_DEVICECHANGE).</summary>
+		[StructLayout(LayoutKind.Sequential)]
+		struct DEV_BROADCAST_VOLUME
+		{
+			public int dbcv_size;
+			public int dbcv_devicetype;
+			public int dbcv_reserved;
+			public int dbcv_unitmask;
+			public short dbcv_flags;
+		}
+
 		#region Win32
 		[DllImport("user32.dll", CharSet = CharSet.Ansi)]
 		static extern IntPtr FindWindow(string lpClassName, string lpWindowName);
@@ -127,7 +138,7 @@ namespace PelnoVo.DVCiHD
 		fullScreenCursorInfo m_cursorInfo;
 		setupFade iw_FadeSetup;
 		w_VideoPreview[] iw_PopOutVideoWindow = new w_VideoPreview[16];
-		ToolStripMenuItem ix_channelRecordMenu;
+		ToolStrip ix_channelRecordMenu;
 
 		int m_multiNoSource;
 		int m_multiSelectedSingle = -1;
@@ -161,7 +172,8 @@ namespace PelnoVo.DVCiHD
 		int il_adhoc_clipping;
 		int il_signalRemote;
 		long il_signalRemoteHwnd;
-		int il_previewRemote, il_previewRemoteChannel;
+		long il_previewRemote;
+		int il_previewRemoteChannel;
 		double id_videoTimecode, id_clipTimecode, id_BBoxTimecode;
 		double id_store_capacity, id_store_remaining;
 		int ii_typewriterWidth, ii_typewriterHeight;
@@ -181,9 +193,9 @@ namespace PelnoVo.DVCiHD
 
 		#region wrapper properties (the controls are written on the form's thread)
 		void onUi(Action a) { if (InvokeRequired) Invoke(a); else a(); }
-		string st_filename_Text { get { return st_filename.Text; } set { onUi(() => st_filename.Text = value); } }
-		string st_info_Text { get { return st_info.Text; } set { onUi(() => st_info.Text = value); } }
-		string st_timecode_Text { get { return st_timecode.Text; } set { onUi(() => st_timecode.Text = value); } }
+		public string st_filename_Text { get { return st_filename.Text; } set { onUi(() => st_filename.Text = value); } }
+		public string st_info_Text { get { return st_info.Text; } set { onUi(() => st_info.Text = value); } }
+		public string st_timecode_Text { get { return st_timecode.Text; } set { onUi(() => st_timecode.Text = value); } }
 		Color st_timecode_ForeColor { get { return st_timecode.ForeColor; } set { onUi(() => st_timecode.ForeColor = value); } }
 		Color st_timecode_BackColor { get { return st_timecode.BackColor; } set { onUi(() => st_timecode.BackColor = value); } }
 		string st_transcodeQ_Text { get { return st_transcodeQ.Text; } set { onUi(() => st_transcodeQ.Text = value); } }
@@ -197,6 +209,245 @@ namespace PelnoVo.DVCiHD
 		bool m_recordActive { get { return ib_recordActive; } }
 		bool m_clipActive { get { return ib_clipActive; } }
 		bool m_bboxActive { get { return ib_bboxActive; } }
+		#endregion
+		#region methods
+		/// <summary>
+		/// Starts what the window runs once it is up: the licence check, the capture device scan,
+		/// the GPIO board, the audio device notifications, the HTTP server, and the connect for
+		/// the capture mode.
+		/// </summary>
+		private void DVCi2HDmain_Load(object sender, EventArgs e)
+		{
+			DVCiHDmain_LicenseInit();
+			Console.WriteLine(scanCaptureDevices());
+			ix_gpio = new gpioInterface(0, 0, 0);
+			ix_audioDevManager.AudioDeviceEvent += new EventHandler<AudioDeviceNotificationEventArgs>(audioEventCallback);
+			ix_audioDevManager.RegisterForNotification = true;
+			wf_StartHttpListener();
+			if (m_appOptions.captureMode == 0) DVCiHDmain_Connect(); else DVCiHDmain_MultiReConnect();
+		}
+
+		/// <summary>
+		/// Shows the preview panes of a display mode: SINGLE the one status preview, QUAD the four
+		/// channel panes, THUMB the preview with the channel thumbnails.
+		/// </summary>
+		private void setDisplayMode(int aMode, bool bReset)
+		{
+			ii_displayMode = aMode;
+			bool quad = (aMode == (int)DisplayMode.Quad);
+			bool thumb = (aMode == (int)DisplayMode.Thumb);
+			pb_status.Visible = !quad;
+			foreach (PictureBox pb in new[] { pb_ch1, pb_ch2, pb_ch3, pb_ch4 }) pb.Visible = quad;
+			foreach (PictureBox pb in new[] { pb_ch1thumb, pb_ch2thumb, pb_ch3thumb, pb_ch4thumb, pb_ch5thumb, pb_ch6thumb,
+				pb_ch7thumb, pb_ch8thumb, pb_ch9thumb, pb_ch10thumb, pb_ch11thumb, pb_ch12thumb }) pb.Visible = thumb;
+			if (bReset) m_multiSelectedSingle = -1;
+		}
+
+		private void DVCi2HDmain_Resize(object sender, EventArgs e)
+		{
+			if (WindowState != FormWindowState.Minimized) setDisplayMode(ii_displayMode, false);
+		}
+
+		/// <summary>
+		/// Single-source counterpart of DVCiHDmain_MultiReConnect.
+		/// </summary>
+		private bool DVCiHDmain_ReConnect()
+		{
+			if (ib_previewActive) DVCiHDmain_Disconnect();
+			return DVCiHDmain_Connect();
+		}
+
+		/// <summary>
+		/// Closes every channel's encoder and capture, as cf_disableSource does for one.
+		/// </summary>
+		private bool DVCiHDmain_MultiDisconnect()
+		{
+			for (int channel = 0; channel < m_multiDevice.Length; channel++)
+			{
+				if (m_multiEncoder != null && channel < m_multiEncoder.Length && m_multiEncoder[channel] != null)
+				{
+					m_multiEncoder[channel].close(true);
+					m_multiEncoder[channel] = null;
+				}
+				if (m_multiDevice[channel] != null)
+				{
+					string st_dev = closeCapture(ref m_multiDevice[channel]);
+					m_multiDevice[channel] = null;
+					m_multiDeviceWindow[channel] = (IntPtr)0;
+					Console.WriteLine("{0} DVCiHDmain_MultiDisconnect: closeCapture({1} = {2}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), channel, st_dev);
+				}
+				if (iw_PopOutVideoWindow[channel] != null)
+				{
+					iw_PopOutVideoWindow[channel].Close();
+					iw_PopOutVideoWindow[channel] = null;
+				}
+			}
+			ib_previewActive = false;
+			return true;
+		}
+
+		/// <summary>The 0-based place of a source in encoderIdent, or -1.</summary>
+		private int getEncoderIndexFromShortName(string aShortName)
+		{
+			string[] idents = m_appOptions.gx_encoder_dvcihd.encoderIdent.Split(',').Select(x => x.Trim()).ToArray();
+			return Array.IndexOf(idents, aShortName);
+		}
+
+		/// <summary>The source at a 0-based place of encoderIdent, or "".</summary>
+		private string getSourceShortNameFromIndex(int aIndex)
+		{
+			string[] idents = m_appOptions.gx_encoder_dvcihd.encoderIdent.Split(',');
+			return (aIndex >= 0 && aIndex < idents.Length) ? idents[aIndex].Trim() : "";
+		}
+
+		/// <summary>
+		/// The title layer set for the source's stream in slot aOffset (1 to 4), or -1 when none is
+		/// set.
+		/// </summary>
+		private int getOverlayTitleLayerFromId(tbl_rtspConfig aConfig, int aOffset, string aUrl)
+		{
+			int[] layers = { aConfig.url1_titleOverride, aConfig.url2_titleOverride, aConfig.url3_titleOverride, aConfig.url4_titleOverride };
+			if (aOffset >= 1 && aOffset <= 4 && layers[aOffset - 1] > 0) return layers[aOffset - 1];
+			return -1;
+		}
+
+		/// <summary>
+		/// Switches the source behind a device to its alternate stream aProfile (1 to 4) and keeps
+		/// the choice in its configuration; false when the device refuses or there is no such
+		/// stream.
+		/// </summary>
+		private bool inputSelectChange(dvrOS_instance aSource, tbl_rtspConfig aConfig, int aProfile)
+		{
+			if (aSource == null || aConfig == null) return false;
+			string url = aConfig.getAltUrl(aProfile);
+			if (url == "" || !aSource.ipCommand("url", url)) return false;
+			aConfig.url = url;
+			aConfig.save();
+			setInputSelection(aSource, "", aConfig);
+			return true;
+		}
+
+		/// <summary>Frames the selected quad pane, or clears the frame.</summary>
+		private void cf_selectedEncoder_highlight(bool bOn)
+		{
+			PictureBox[] panes = { pb_ch1, pb_ch2, pb_ch3, pb_ch4 };
+			for (int i = 0; i < panes.Length; i++)
+			{
+				panes[i].BorderStyle = (bOn && i == m_multiSelectedSingle) ? BorderStyle.Fixed3D : BorderStyle.None;
+			}
+		}
+
+		/// <summary>
+		/// Starts the overlay translator (MST.exe beside this program) and hands it this window.
+		/// Without the program there is no overlay: it says so in the log.
+		/// </summary>
+		public void startMST(bool bShow, bool bAttach)
+		{
+			string exe = Path.Combine(Application.StartupPath, "MST.exe");
+			if (!File.Exists(exe))
+			{
+				Console.WriteLine("MST : {0} not found, overlay not started", exe);
+				return;
+			}
+			ix_MST = Process.Start(exe);
+			if (bAttach) cf_send2overlay("attach", this.Handle);
+			cf_send2overlay(bShow ? "show" : "hide", 0);
+		}
+
+		public void stopMST()
+		{
+			cf_send2overlay("quit", 0);
+			if (ix_MST != null && !ix_MST.WaitForExit(2000)) ix_MST.Kill();
+			ix_MST = null;
+		}
+
+		/// <summary>
+		/// Starts the delete agent (bbda.exe beside this program), which answers at WM_USER+60.
+		/// Without the program it says so in the log.
+		/// </summary>
+		private void startDeleteAgent(bool bShow, bool bAttach)
+		{
+			string exe = Path.Combine(Application.StartupPath, "bbda.exe");
+			if (!File.Exists(exe))
+			{
+				Console.WriteLine("BBDA : {0} not found, delete agent not started", exe);
+				return;
+			}
+			ix_BBDA = Process.Start(exe, ((long)this.Handle).ToString());
+			ii_BBDAstatus = 0;
+		}
+
+		private void stopDeleteAgent()
+		{
+			if (ix_hWnd_BBDA != IntPtr.Zero) cf_send2deleteAgent("quit", 0);
+			if (ix_BBDA != null && !ix_BBDA.WaitForExit(2000)) ix_BBDA.Kill();
+			ix_BBDA = null;
+			ix_shm_BBDA = null;
+			ix_hWnd_BBDA = IntPtr.Zero;
+		}
+
+		private void stopDDL()
+		{
+			if (ix_DDL != null && !ix_DDL.HasExited) ix_DDL.Kill();
+			ix_DDL = null;
+		}
+
+		private static bool IsAdministrator()
+		{
+			return new WindowsPrincipal(WindowsIdentity.GetCurrent()).IsInRole(WindowsBuiltInRole.Administrator);
+		}
+
+		/// <summary>
+		/// Copies a font file into the system fonts folder and registers it under its name.
+		/// </summary>
+		private static void OverlayInstallFont(string aFontName, string aFontFile)
+		{
+			string fonts = Environment.GetFolderPath(Environment.SpecialFolder.Fonts);
+			string target = Path.Combine(fonts, Path.GetFileName(aFontFile));
+			if (!File.Exists(target)) File.Copy(aFontFile, target);
+			Registry.SetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows NT\CurrentVersion\Fonts", aFontName, Path.GetFileName(aFontFile));
+		}
+
+		/// <summary>
+		/// The default recording device changed: the housekeeper compares the names and shows the
+		/// audio bar.
+		/// </summary>
+		private void audioEventCallback(object sender, AudioDeviceNotificationEventArgs e)
+		{
+			if (e.Reason == AudioDeviceNotificationEventType.DefaultDeviceChanged)
+			{
+				is_defaultAudioDeviceId = e.DeviceId ?? "";
+				is_defaultAudioDevice = ix_audioDevManager.DefaultRecordDeviceName;
+			}
+		}
+
+		private void btn_typewriter_open_Click(object sender, EventArgs e)
+		{
+			if (ix_MST == null) startMST(false, true);
+			cf_send2overlay("typewriter.open", this.Handle);
+		}
+
+		private void btn_typewriter_close_Click(object sender, EventArgs e)
+		{
+			cf_send2overlay("typewriter.close", 0);
+		}
+
+		private void btn_typewriter2_open_Click(object sender, EventArgs e)
+		{
+			if (ix_MST == null) startMST(false, true);
+			cf_send2overlay("typewriter2.open", this.Handle);
+		}
+
+		private void btn_typewriter2_close_Click(object sender, EventArgs e)
+		{
+			cf_send2overlay("typewriter2.close", 0);
+		}
+
+		private void btn_overlay_setup_Click(object sender, EventArgs e)
+		{
+			if (ix_MST == null) startMST(false, true);
+			cf_send2overlay("show", 0);
+		}
 		#endregion
 	}
 }

@@ -368,9 +368,9 @@ namespace PelnoVo.DVCiHD
                     ((DVCi2HDmain)m_parentForm).startMST(false, true);
                 }
 
-                ((DVCi2HDmain)m_parentForm).cf_send2overlay("show");
+                ((DVCi2HDmain)m_parentForm).cf_send2overlay("show", 0);
                 ((DVCi2HDmain)m_parentForm).cf_send2overlay("typewriter.open", Handle);
-                ((DVCi2HDmain)m_parentForm).cf_send2overlay("hide");
+                ((DVCi2HDmain)m_parentForm).cf_send2overlay("hide", 0);
                 ((DVCi2HDmain)m_parentForm).ix_MSTinfo.syncFromSHM();
                 return;
             }
@@ -378,7 +378,7 @@ namespace PelnoVo.DVCiHD
             PelnoVoLicense px_attempt = new PelnoVoLicense();
             int          licensestat;
 
-            licensestat = px_attempt.cf_checkLicense(ref m_licenseInfo, "OVERLAY");
+            licensestat = px_attempt.cf_checkLicense(ref m_licenseInfo, "OVERLAY", false);
             // Any other licence status does nothing, and so does a disabled overlay option.
             if (licensestat == 1)
             {
@@ -386,9 +386,9 @@ namespace PelnoVo.DVCiHD
 
                 ((DVCi2HDmain)m_parentForm).startMST(false, true);
 
-                ((DVCi2HDmain)m_parentForm).cf_send2overlay("show");
+                ((DVCi2HDmain)m_parentForm).cf_send2overlay("show", 0);
                 ((DVCi2HDmain)m_parentForm).cf_send2overlay("typewriter.open", Handle);
-                ((DVCi2HDmain)m_parentForm).cf_send2overlay("hide");
+                ((DVCi2HDmain)m_parentForm).cf_send2overlay("hide", 0);
                 ((DVCi2HDmain)m_parentForm).ix_MSTinfo.syncFromSHM();
             }
         }
@@ -406,19 +406,19 @@ namespace PelnoVo.DVCiHD
                     ((DVCi2HDmain)m_parentForm).startMST(false, true);
                 }
 
-                ((DVCi2HDmain)m_parentForm).cf_send2overlay("show");
+                ((DVCi2HDmain)m_parentForm).cf_send2overlay("show", 0);
                 return;
             }
 
             PelnoVoLicense px_attempt = new PelnoVoLicense();
-            int licensestat = px_attempt.cf_checkLicense(ref m_licenseInfo, "OVERLAY");
+            int licensestat = px_attempt.cf_checkLicense(ref m_licenseInfo, "OVERLAY", false);
             if (licensestat == 1)
             {
                 if (ix_options.gb_overlayEnable == false) return;
 
                 ((DVCi2HDmain)m_parentForm).startMST(false, true);
 
-                ((DVCi2HDmain)m_parentForm).cf_send2overlay("show");
+                ((DVCi2HDmain)m_parentForm).cf_send2overlay("show", 0);
             }
         }
 
