@@ -85,50 +85,6 @@ namespace PelnoVo
   }
 
   /// <summary>
-  /// Offsets are fixed by hand. The double at 48 and the long at 56 sit on 8-byte boundaries. The
-  /// three 512-byte name buffers start at 64, 576 and 1088 and end at 1600, so any new field must
-  /// shift every later offset.
-  /// </summary>
-  [StructLayout(LayoutKind.Explicit, Pack = 4)]
-  internal struct dvrENC_task_t
-  {
-    [FieldOffset(0)]
-    public int taskID;
-    [FieldOffset(4)]
-    public int state;
-    [FieldOffset(8)]
-    public int filerType;
-    [FieldOffset(12)]
-    public int startUnixTimestamp;
-    [FieldOffset(16)]
-    public int endUnixTimestamp;
-    [FieldOffset(20)]
-    public int fileDuration;
-    [FieldOffset(24)]
-    public int fileMaxSize;
-    [FieldOffset(28)]
-    public int fileCount;
-    [FieldOffset(32)]
-    public int startFileNumber;
-    [FieldOffset(36)]
-    public int currentFileNumber;
-    [FieldOffset(40)]
-    public int channelNo;
-    [FieldOffset(44)]
-    public int sessionNo;
-    [FieldOffset(48)]
-    public double currentFileDuration;
-    [FieldOffset(56)]
-    public long currentFileSize;
-    [FieldOffset(64)]
-    public dvrENC_filename_t filenameTemplate;
-    [FieldOffset(576)]
-    public dvrENC_filename_t filename;
-    [FieldOffset(1088)]
-    public dvrENC_filename_t token;
-  }
-
-  /// <summary>
   /// Values are not in ascending order; map codes by value, not by position.
   /// </summary>
   public enum dvrOS_DS_EventCode : int

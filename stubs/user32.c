@@ -2,7 +2,8 @@
  * (src/DVCiHD/DVCi2HDmain.Members.cs, PelnoVoHelpers.cs, setup_ipsrc2's Util).
  * Windows are X windows: FindWindow looks a title up among the top-level X windows, and
  * SendMessage / PostThreadMessage post the message as postmsg.c does. The shell and power
- * calls (shutdown block, flash, foreground, show, animate) have nothing to do here and succeed. */
+ * calls (shutdown block, flash, foreground, show) have nothing to do here and succeed;
+ * the desktop window is the X root window. */
 #include <string.h>
 #include <X11/Xlib.h>
 #include <X11/Xutil.h>
@@ -49,9 +50,17 @@ int PostThreadMessage(unsigned int thread, unsigned int msg, long wparam, long l
     return 0;
 }
 
+void *GetDesktopWindow(void)
+{
+    Display *dpy = XOpenDisplay(NULL);
+    if (!dpy) return 0;
+    Window root = DefaultRootWindow(dpy);
+    XCloseDisplay(dpy);
+    return (void *)root;
+}
+
 int ShowWindow(void *hwnd, int cmd) { (void)hwnd; (void)cmd; return 1; }
 int ShutdownBlockReasonCreate(void *hwnd, const void *reason) { (void)hwnd; (void)reason; return 1; }
 int ShutdownBlockReasonDestroy(void *hwnd) { (void)hwnd; return 1; }
 int FlashWindow(void *hwnd, int invert) { (void)hwnd; (void)invert; return 1; }
 int SetForegroundWindow(void *hwnd) { (void)hwnd; return 1; }
-int AnimateWindow(void *hwnd, int time, int flags) { (void)hwnd; (void)time; (void)flags; return 1; }

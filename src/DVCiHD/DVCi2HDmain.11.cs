@@ -7,6 +7,7 @@ using NAudio.CoreAudioApi;
 using PelnoVo.AudioDevice;
 using PelnoVo;
 using PelnoVo.DVCiHD;
+using PelnoVoIPCCU;
 
 namespace PelnoVo.DVCiHD
 {

@@ -11,6 +11,7 @@ using System.Web;
 using PelnoVo.AudioDevice;
 using System.Xml.Serialization;
 using System.Management;
+using PelnoVoIPCCU;
 
 namespace PelnoVo.DVCiHD {
 	public partial class DVCi2HDmain : System.Windows.Forms.Form {

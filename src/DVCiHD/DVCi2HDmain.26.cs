@@ -9,6 +9,7 @@ using System.Xml.Linq;
 
 using PelnoVo.HDEncoder;            // dvrOS,encoder
 using NAudio.Wave;
+using PelnoVoIPCCU;
 
 namespace PelnoVo.DVCiHD
 {

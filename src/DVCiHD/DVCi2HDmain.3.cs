@@ -8,6 +8,7 @@ using System.Management;
 using NAudio.Wave;
 using System.Collections.Concurrent;
 using System.Management.Instrumentation;
+using PelnoVoIPCCU;
 
 
 

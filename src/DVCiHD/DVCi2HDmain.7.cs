@@ -9,6 +9,7 @@ using System.CodeDom.Compiler;
 using Microsoft.CSharp;
 using NAudio;
 using NAudio.Wave;
+using PelnoVoIPCCU;
 
 namespace PelnoVo.DVCiHD
 {

@@ -9,6 +9,7 @@ using System.Net.Sockets;
 using PelnoVo.AudioDevice;
 using NAudio.CoreAudioApi;
 using NAudio.CoreAudioApi.Interfaces;
+using PelnoVoIPCCU;
 
 namespace PelnoVo.DVCiHD {
 	public partial class DVCi2HDmain : System.Windows.Forms.Form {

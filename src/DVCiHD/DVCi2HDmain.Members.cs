@@ -206,6 +206,10 @@ namespace PelnoVo.DVCiHD
 		bool st_audioDefaultChanged_Visible { get { return st_audioDefaultChanged.Visible; } set { onUi(() => st_audioDefaultChanged.Visible = value); } }
 		int volMeter_Level { get { return vuMeter1.Value; } set { onUi(() => vuMeter1.Value = Math.Max(vuMeter1.Minimum, Math.Min(vuMeter1.Maximum, value))); } }
 		Color volMeter_BackColor { get { return vuMeter1.BackColor; } set { onUi(() => vuMeter1.BackColor = value); } }
+		public Button mcb_rec { get { return cb_rec; } }
+		public Button mcb_stop { get { return cb_stop; } }
+		public Button mcb_clip { get { return cb_clip; } }
+		public string defaultAudioDevice { get { return is_defaultAudioDevice; } }
 		bool m_recordActive { get { return ib_recordActive; } }
 		bool m_clipActive { get { return ib_clipActive; } }
 		bool m_bboxActive { get { return ib_bboxActive; } }
@@ -324,6 +328,28 @@ namespace PelnoVo.DVCiHD
 			aConfig.url = url;
 			aConfig.save();
 			setInputSelection(aSource, "", aConfig);
+			return true;
+		}
+
+		/// <summary>
+		/// Writes a source's overlay shared memory and title layer into its overlay config file
+		/// (the file createOverlayConfigFile makes), keeping its other settings.
+		/// </summary>
+		public bool saveOverlayConfigFile(string asFile, string asServiceSHM, string asOverlaySHM, string asOverlayLayer)
+		{
+			if (!File.Exists(asFile)) createOverlayConfigFile(asFile, "", asServiceSHM, asOverlaySHM, asOverlayLayer);
+			System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+			doc.Load(asFile);
+			foreach (System.Xml.XmlElement add in doc.SelectNodes("/configuration/appSettings/add"))
+			{
+				switch (add.GetAttribute("key"))
+				{
+					case "SharedMemory": add.SetAttribute("value", asServiceSHM); break;
+					case "OVERLAY_TEXT_SHM": add.SetAttribute("value", asOverlaySHM); break;
+					case "OVERLAY_TEXT_LAYER": add.SetAttribute("value", asOverlayLayer); break;
+				}
+			}
+			doc.Save(asFile);
 			return true;
 		}
 

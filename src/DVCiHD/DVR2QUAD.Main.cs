@@ -3,6 +3,7 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using System.IO;
+using PelnoVoIPCCU;
 
 
 namespace PelnoVo.DVCiHD

@@ -981,7 +981,7 @@ namespace PelnoVo.DVCiHD
                 ix_encoder.updateGui += new PelnoVoGuiStatusUpdate(guiStateCallback);
                 // This subscribes the image server to the new encoder on every successful call.
                 // Repeated connects therefore add handlers.
-                ix_httpd.imageServer += new Httpd.PelnoVoImageServer(ix_encoder.image_SaveToStream);
+                ix_httpd.imageServer += new HttpdNG.PelnoVoImageServer(ix_encoder.image_SaveToStream);
                 ix_encoder.httpd_basePath = ix_httpd.FileBasePath;
                 ix_encoder.encoderStart(true, pb_status.Handle, m_appOptions.audioDelay);
 

@@ -716,7 +716,7 @@ namespace PelnoVo.DVCiHD
 
         private void btn_advancedConfiguration_Click(object sender, EventArgs e)
         {
-            setup_srcConfig px_setupSrc = new setup_srcConfig();
+            setup_ipsrc2 px_setupSrc = new setup_ipsrc2();
 
             px_setupSrc.ix_options      = ix_options;
 

@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.Management;
 using System.Windows.Forms;
+using PelnoVoIPCCU;
 using PelnoVo.DVCiHD.Properties;
 using System.Drawing.Drawing2D;
 

@@ -4,6 +4,7 @@ using System.Drawing;
 using System.Linq;
 using System.Timers;
 using System.Windows.Forms;
+using PelnoVoIPCCU;
 using Microsoft.Win32;
 using System.Management.Automation;
 

@@ -6,6 +6,7 @@ using System.Threading;
 
 using NAudio.Wave;
 using NAudio.CoreAudioApi;
+using PelnoVoIPCCU;
 
 
 namespace PelnoVo.DVCiHD

@@ -1,0 +1,84 @@
+using System;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Windows.Forms;
+using PelnoVo.DVCiHD;
+using Xunit;
+
+namespace PelnoVo.Tests
+{
+	/// <summary>
+	/// The SDK links through the program's own wrappers (the native stand-ins under them).
+	/// </summary>
+	public class LinkTests
+	{
+		public LinkTests() { TestEnv.Init(); }
+
+		/// <summary>A form that records the window messages of one id.</summary>
+		class MessageForm : Form
+		{
+			public int MsgId, Received;
+			protected override void WndProc(ref Message m)
+			{
+				if (m.Msg == MsgId) Received++;
+				base.WndProc(ref m);
+			}
+		}
+
+		[Fact]
+		public void Mnet_ListenerPostsTheMessageAndTheReplyReachesTheSender()
+		{
+			using (MessageForm form = new MessageForm { MsgId = 1093 })
+			using (UdpClient client = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+			{
+				form.Show();
+				int port = FreeUdpPort();
+				PelnoVoMNET mnet = new PelnoVoMNET(form.Handle, 1093);
+				Assert.True(mnet.OpenListener(port));
+				try
+				{
+					byte[] line = Encoding.ASCII.GetBytes("status");
+					client.Send(line, line.Length, new IPEndPoint(IPAddress.Loopback, port));
+					DateTime until = DateTime.Now.AddSeconds(5);
+					while (form.Received == 0 && DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(10); }
+					Assert.Equal(1, form.Received);
+
+					Assert.Equal("status", mnet.GetListenerMessage());
+					Assert.True(mnet.ListenerReply("CINSP: OK"));
+					client.Client.ReceiveTimeout = 5000;
+					IPEndPoint from = null;
+					Assert.Equal("CINSP: OK", Encoding.ASCII.GetString(client.Receive(ref from)).TrimEnd('\0'));
+				}
+				finally
+				{
+					mnet.CloseListener();
+				}
+			}
+		}
+
+		[Fact]
+		public void MstInfo_ReadsBackWhatItSets()
+		{
+			MSTinfo mst = new MSTinfo();
+			Assert.True(mst.open("TESTSHM", true, IntPtr.Zero, 1085, 0));
+			try
+			{
+				mst.setParamValue("DVR", "ovlText", "DECK 3 PORT");
+				Assert.Equal("DECK 3 PORT", mst.getParamValue("DVR", "ovlText"));
+			}
+			finally
+			{
+				mst.close();
+			}
+		}
+
+		internal static int FreeUdpPort()
+		{
+			using (UdpClient u = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+			{
+				return ((IPEndPoint)u.Client.LocalEndPoint).Port;
+			}
+		}
+	}
+}
