@@ -1800,6 +1800,7 @@ namespace PelnoVo.DVCiHD
             this.Name = "DVCi2HDmain";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "DVR2 - Digital Video Recorder";
+            this.Load += new System.EventHandler(this.DVCi2HDmain_Load);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.DVCi2HDmain_UnLoad);
             this.KeyDown += new System.Windows.Forms.KeyEventHandler(this.form_KeyDown);
             this.Resize += new System.EventHandler(this.DVCi2HDmain_Resize);
