@@ -4,6 +4,10 @@ set -euo pipefail
 cd "$(dirname "$0")"
 export MONO_IOMAP=all
 export FONTCONFIG_FILE="$PWD/fonts.conf"
+export NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}" DOTNET_CLI_HOME="${DOTNET_CLI_HOME:-$HOME}"
 make -C stubs OUT="$PWD/stubs/build"
 dotnet build PelnoVo.csproj -c Release
-xvfb-run -a -s "-screen 0 1920x1080x24" dotnet test tests/PelnoVo.Tests -c Release --logger "console;verbosity=normal"
+dotnet build tests/PelnoVo.Tests -c Release
+# Mono keeps HKCU under $HOME/.mono/registry: the tests get a home of their own; the test
+# host loads the native stand-ins from LD_LIBRARY_PATH
+LD_LIBRARY_PATH="$PWD/stubs/build" HOME="$(mktemp -d)" xvfb-run -a -s "-screen 0 1920x1080x24" dotnet test tests/PelnoVo.Tests -c Release --no-build --logger "console;verbosity=normal"

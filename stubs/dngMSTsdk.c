@@ -623,8 +623,14 @@ int dngMST_TPS_updateParam(struct mst *m, int providerId, const char *ProviderNa
                            const char *pParamName, const char *pParamValue)
 {
     struct provider *pv = find_prov(m, providerId, ProviderName);
-    struct param *p = find_param(pv, paramId, pParamName);
+    struct param *p;
 
+    /* a value set by name is kept even when nobody registered its provider or parameter */
+    if (!pv && providerId <= 0 && dngMST_TPS_registerProvider(m, ProviderName, 0, ""))
+        pv = find_prov(m, 0, ProviderName);
+    p = find_param(pv, paramId, pParamName);
+    if (!p && paramId <= 0 && add_param(pv, pParamName, ""))
+        p = find_param(pv, 0, pParamName);
     if (!p)
         return 0;
     KEEP(p->value, pParamValue);

@@ -4,8 +4,8 @@ using System.IO;
 namespace PelnoVo.Tests
 {
 	/// <summary>
-	/// Points Mono's registry at a folder of the test run's own before the first registry use,
-	/// so that no test touches a user's settings.
+	/// A folder for the test run's files. Mono keeps the registry under $HOME, which the test
+	/// command points at a folder of its own, so no test touches a user's settings.
 	/// </summary>
 	static class TestEnv
 	{
@@ -14,7 +14,6 @@ namespace PelnoVo.Tests
 		static TestEnv()
 		{
 			Directory.CreateDirectory(Dir);
-			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(Dir, "registry"));
 		}
 
 		public static void Init() { }
