@@ -1,5 +1,9 @@
 using System;
 using System.IO;
+using Xunit;
+
+// Mono's Windows Forms drives X11 from one thread at a time: the tests run one after another.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 namespace PelnoVo.Tests
 {
