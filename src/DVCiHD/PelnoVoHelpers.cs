@@ -22,7 +22,7 @@ namespace PelnoVo.DVCiHD
 	/// </summary>
 	public static class PelnoVoConsole
 	{
-		[DllImport("kernel32.dll")]
+		[DllImport("kernel32")]
 		static extern IntPtr GetConsoleWindow();
 		[DllImport("user32.dll")]
 		static extern bool ShowWindow(IntPtr hWnd, int nCmdShow);
@@ -44,7 +44,7 @@ namespace PelnoVo.DVCiHD
 		const uint ES_SYSTEM_REQUIRED = 0x00000001;
 		const uint ES_DISPLAY_REQUIRED = 0x00000002;
 
-		[DllImport("kernel32.dll")]
+		[DllImport("kernel32")]
 		static extern uint SetThreadExecutionState(uint esFlags);
 		[DllImport("user32.dll", CharSet = CharSet.Unicode)]
 		static extern bool ShutdownBlockReasonCreate(IntPtr hWnd, string pwszReason);

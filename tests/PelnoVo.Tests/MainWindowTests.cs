@@ -1,0 +1,107 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Windows.Forms;
+using PelnoVo.DVCiHD;
+using Xunit;
+
+namespace PelnoVo.Tests
+{
+	/// <summary>
+	/// The main window as the program starts it, and the program's command-line switches.
+	/// </summary>
+	public class MainWindowTests
+	{
+		public MainWindowTests() { TestEnv.Init(); }
+
+		static void Pump(Func<bool> done, int seconds)
+		{
+			DateTime until = DateTime.Now.AddSeconds(seconds);
+			while (!done() && DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
+		}
+
+		/// <summary>Shows a main window, runs the check, closes it and frees its UDP port.</summary>
+		static void WithMainWindow(Action<DVCi2HDmain> check)
+		{
+			DVCi2HDmain main = new DVCi2HDmain();
+			try
+			{
+				main.Show();
+				Pump(() => main.Text.Contains("(UnLicensed)"), 20);
+				check(main);
+			}
+			finally
+			{
+				main.Close();
+				main.Dispose();
+				main = null;
+				GC.Collect();
+				GC.WaitForPendingFinalizers();
+			}
+		}
+
+		[Fact]
+		public void MainWindow_WithoutLicence_ShowsTheUnlicensedTitle()
+		{
+			WithMainWindow(main => Assert.Contains("(UnLicensed)", main.Text));
+		}
+
+		[Fact]
+		public void UdpRemoteControl_AnswersACommandUnlicensed()
+		{
+			WithMainWindow(main =>
+			{
+				using (UdpClient client = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
+				{
+					byte[] cmd = Encoding.ASCII.GetBytes("status");
+					client.Send(cmd, cmd.Length, new IPEndPoint(IPAddress.Loopback, 1259));
+					string reply = null;
+					client.Client.ReceiveTimeout = 200;
+					Pump(() =>
+					{
+						try { IPEndPoint from = null; reply = Encoding.ASCII.GetString(client.Receive(ref from)).TrimEnd('\0'); }
+						catch (SocketException) { }
+						return reply != null;
+					}, 10);
+					Assert.Equal("CINSP: ERR remote control is not available. Check product license.", reply);
+				}
+			});
+		}
+
+		/// <summary>
+		/// Runs the program with a switch in a home of its own, and gives back the stored video
+		/// source once the program has saved it (it then shows its message box and is ended).
+		/// </summary>
+		static string RunSwitch(string home, string args, string expected)
+		{
+			ProcessStartInfo psi = new ProcessStartInfo("mono", "\"" + typeof(DVCi2HDmain).Assembly.Location + "\" " + args) { UseShellExecute = false };
+			psi.EnvironmentVariables["HOME"] = home;
+			string values = Path.Combine(home, ".mono/registry/CurrentUser/software/pelnovo/dmri2/dmri2/values.xml");
+			using (Process p = Process.Start(psi))
+			{
+				DateTime until = DateTime.Now.AddSeconds(30);
+				string stored = "";
+				while (DateTime.Now < until && !stored.Contains(expected))
+				{
+					System.Threading.Thread.Sleep(200);
+					if (File.Exists(values)) try { stored = File.ReadAllText(values); } catch (IOException) { }
+				}
+				p.Kill();
+				return stored;
+			}
+		}
+
+		[Fact]
+		public void CommandLineSwitches_ChangeTheStoredVideoSource()
+		{
+			string home = Path.Combine(TestEnv.Dir, "switch-home");
+			Directory.CreateDirectory(home);
+			Assert.Contains(">NTSC 1920x1080p<", RunSwitch(home, "--ntsc", ">NTSC 1920x1080p<"));
+			Assert.Contains(">PAL 1920x1080p<", RunSwitch(home, "--pal", ">PAL 1920x1080p<"));
+			Assert.Contains(">F50 1920x1080p<", RunSwitch(home, "--50 --FHD", ">F50 1920x1080p<"));
+		}
+	}
+}
