@@ -17,14 +17,14 @@ namespace PelnoVo.Tests
 	{
 		public MainWindowTests() { TestEnv.Init(); }
 
-		static void Pump(Func<bool> done, int seconds)
+		internal static void Pump(Func<bool> done, int seconds)
 		{
 			DateTime until = DateTime.Now.AddSeconds(seconds);
 			while (!done() && DateTime.Now < until) { Application.DoEvents(); System.Threading.Thread.Sleep(20); }
 		}
 
-		/// <summary>Shows a main window, runs the check, closes it and frees its UDP port.</summary>
-		static void WithMainWindow(Action<DVCi2HDmain> check)
+		/// <summary>Shows a main window, runs the check and closes it.</summary>
+		internal static void WithMainWindow(Action<DVCi2HDmain> check)
 		{
 			DVCi2HDmain main = new DVCi2HDmain();
 			try
@@ -36,10 +36,10 @@ namespace PelnoVo.Tests
 			finally
 			{
 				main.Close();
+				// the window leaves its UDP listener (port 1259) to the process's end: free it for
+				// the next window of this test run
+				((PelnoVoMNET)typeof(DVCi2HDmain).GetField("ix_mnet", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(main)).CloseListener();
 				main.Dispose();
-				main = null;
-				GC.Collect();
-				GC.WaitForPendingFinalizers();
 			}
 		}
 
