@@ -1135,6 +1135,7 @@ namespace PelnoVo.DVCiHD
             this.btn_inputSelect1.ForeColor = System.Drawing.Color.White;
             this.btn_inputSelect1.Location = new System.Drawing.Point(3, 5);
             this.btn_inputSelect1.Name = "btn_inputSelect1";
+            this.btn_inputSelect1.Click += new System.EventHandler(this.btn_inputSelect_Click);
             this.btn_inputSelect1.Size = new System.Drawing.Size(27, 22);
             this.btn_inputSelect1.TabIndex = 0;
             this.btn_inputSelect1.Text = "1";
@@ -1148,6 +1149,7 @@ namespace PelnoVo.DVCiHD
             this.btn_inputSelect2.ForeColor = System.Drawing.Color.White;
             this.btn_inputSelect2.Location = new System.Drawing.Point(31, 5);
             this.btn_inputSelect2.Name = "btn_inputSelect2";
+            this.btn_inputSelect2.Click += new System.EventHandler(this.btn_inputSelect_Click);
             this.btn_inputSelect2.Size = new System.Drawing.Size(27, 22);
             this.btn_inputSelect2.TabIndex = 1;
             this.btn_inputSelect2.Text = "2";
@@ -1161,6 +1163,7 @@ namespace PelnoVo.DVCiHD
             this.btn_inputSelect3.ForeColor = System.Drawing.Color.White;
             this.btn_inputSelect3.Location = new System.Drawing.Point(3, 28);
             this.btn_inputSelect3.Name = "btn_inputSelect3";
+            this.btn_inputSelect3.Click += new System.EventHandler(this.btn_inputSelect_Click);
             this.btn_inputSelect3.Size = new System.Drawing.Size(27, 22);
             this.btn_inputSelect3.TabIndex = 2;
             this.btn_inputSelect3.Text = "3";
@@ -1174,6 +1177,7 @@ namespace PelnoVo.DVCiHD
             this.btn_inputSelect4.ForeColor = System.Drawing.Color.White;
             this.btn_inputSelect4.Location = new System.Drawing.Point(31, 28);
             this.btn_inputSelect4.Name = "btn_inputSelect4";
+            this.btn_inputSelect4.Click += new System.EventHandler(this.btn_inputSelect_Click);
             this.btn_inputSelect4.Size = new System.Drawing.Size(27, 22);
             this.btn_inputSelect4.TabIndex = 3;
             this.btn_inputSelect4.Text = "4";

@@ -353,6 +353,12 @@ namespace PelnoVo.DVCiHD
 			return true;
 		}
 
+		/// <summary>The input selector's buttons 1 to 4 pick that stream of the source in view.</summary>
+		private void btn_inputSelect_Click(object sender, EventArgs e)
+		{
+			inputSelectChange(m_appOptions.gx_encoder_dvcihd.encoderInView, Convert.ToInt32(((Button)sender).Text));
+		}
+
 		/// <summary>Frames the selected quad pane, or clears the frame.</summary>
 		private void cf_selectedEncoder_highlight(bool bOn)
 		{
