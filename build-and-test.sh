@@ -7,6 +7,10 @@ export FONTCONFIG_FILE="$PWD/fonts.conf"
 export NUGET_PACKAGES="${NUGET_PACKAGES:-$HOME/.nuget/packages}" DOTNET_CLI_HOME="${DOTNET_CLI_HOME:-$HOME}"
 make -C stubs OUT="$PWD/stubs/build"
 dotnet build PelnoVo.csproj -c Release
+# The launcher: Mono's own runtime under the program's name. Main's single-instance check looks
+# for another process of its own name, and Mono names another Mono process after its runtime's
+# file, so the program is started through a copy of the runtime named like it.
+cp "$(readlink -f "$(command -v mono)")" bin/Release/net48/DVCi2HD
 dotnet build tests/PelnoVo.Tests -c Release
 # Mono keeps HKCU under $HOME/.mono/registry: the tests get a home of their own; the test
 # host loads the native stand-ins from LD_LIBRARY_PATH
