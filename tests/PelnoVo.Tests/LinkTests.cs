@@ -73,6 +73,33 @@ namespace PelnoVo.Tests
 			}
 		}
 
+		[Fact]
+		public void Gpio_NoSwitchPressedAndOutputsReadBack()
+		{
+			PelnoVo.DVCiHD.GPIO.gpioInterface gpio = new PelnoVo.DVCiHD.GPIO.gpioInterface(0, 0, 0);
+			Assert.True(gpio.gpioIsAvailable());
+			Assert.Equal(0, gpio.pollInputs() & 1);
+			gpio.setOutputs(true, true, false, true, false);
+			Assert.Equal(1 + 2 + 8, gpio.getOutputs() & 0x1F);
+		}
+
+		[Fact]
+		public void DeleteAgentLink_PassesAMessageThroughItsSharedMemory()
+		{
+			bbdaSHM shm = new bbdaSHM((IntPtr)4242);
+			Assert.True(shm.sendMessage(false, 7, "path='/tmp/store' extn='mp4'", ""));
+			Assert.Equal("path='/tmp/store' extn='mp4'", shm.getString(7, false, "none"));
+			Assert.Equal("none", shm.getString(7, false, "none"));
+		}
+
+		[Fact]
+		public void OverlaySerialOutput_ReportsAPortThatCannotOpen()
+		{
+			serialOutput port = new serialOutput("/dev/pelnovo-no-such-port", "9600", "8", "1", "N", "None");
+			Assert.NotEqual(serialOutput.serialResult.Success, port.Open());
+			Assert.False(port.isOpen);
+		}
+
 		internal static int FreeUdpPort()
 		{
 			using (UdpClient u = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0)))
