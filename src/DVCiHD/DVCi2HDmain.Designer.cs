@@ -1016,6 +1016,7 @@ namespace PelnoVo.DVCiHD
             this.gb_controls.Controls.Add(this.btn_cfgApply);
             this.gb_controls.Controls.Add(this.btn_cfgCancel);
             this.gb_controls.Controls.Add(this.p_spaz);
+            this.gb_controls.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) | System.Windows.Forms.AnchorStyles.Right)));
             this.gb_controls.Location = new System.Drawing.Point(1028, 0);
             this.gb_controls.Name = "gb_controls";
             this.gb_controls.Size = new System.Drawing.Size(188, 707);
@@ -1049,6 +1050,7 @@ namespace PelnoVo.DVCiHD
             this.ddlb_mode.Name = "ddlb_mode";
             this.ddlb_mode.Size = new System.Drawing.Size(172, 21);
             this.ddlb_mode.TabIndex = 1;
+            this.ddlb_mode.SelectedIndexChanged += new System.EventHandler(this.ddlb_mode_SelectedIndexChanged);
             // 
             // cb_rec
             // 
@@ -1499,6 +1501,7 @@ namespace PelnoVo.DVCiHD
             this.gb_status.Controls.Add(this.st_store);
             this.gb_status.Controls.Add(this.st_storeValue);
             this.gb_status.Controls.Add(this.btn_noAudioInput);
+            this.gb_status.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left) | System.Windows.Forms.AnchorStyles.Right)));
             this.gb_status.Location = new System.Drawing.Point(0, 621);
             this.gb_status.Name = "gb_status";
             this.gb_status.Size = new System.Drawing.Size(1026, 86);

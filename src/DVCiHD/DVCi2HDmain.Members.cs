@@ -217,8 +217,8 @@ namespace PelnoVo.DVCiHD
 		#region methods
 		/// <summary>
 		/// Starts what the window runs once it is up: the licence check, the capture device scan,
-		/// the GPIO board, the audio device notifications, the HTTP server, and the connect for
-		/// the capture mode.
+		/// the GPIO board, the audio device notifications, the HTTP server, the lamp box, and the
+		/// connect for the stored capture mode; then clears ib_formLoading for the handlers.
 		/// </summary>
 		private void DVCi2HDmain_Load(object sender, EventArgs e)
 		{
@@ -228,7 +228,10 @@ namespace PelnoVo.DVCiHD
 			ix_audioDevManager.AudioDeviceEvent += new EventHandler<AudioDeviceNotificationEventArgs>(audioEventCallback);
 			ix_audioDevManager.RegisterForNotification = true;
 			wf_StartHttpListener();
+			lampBox.Visible = m_appOptions.enableLamp;
+			ii_captureMode = m_appOptions.captureMode;
 			if (m_appOptions.captureMode == 0) DVCiHDmain_Connect(); else DVCiHDmain_MultiReConnect();
+			ib_formLoading = false;
 		}
 
 		/// <summary>
@@ -249,7 +252,12 @@ namespace PelnoVo.DVCiHD
 
 		private void DVCi2HDmain_Resize(object sender, EventArgs e)
 		{
-			if (WindowState != FormWindowState.Minimized) setDisplayMode(ii_displayMode, false);
+			if (WindowState != FormWindowState.Minimized) cf_UpdatePreviewVisuals(true);
+		}
+
+		private void ddlb_mode_SelectedIndexChanged(object sender, EventArgs e)
+		{
+			cf_UpdatePreviewVisuals(true);
 		}
 
 		/// <summary>

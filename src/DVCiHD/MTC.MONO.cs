@@ -731,8 +731,8 @@ namespace PelnoVo.DVCiHD
                     // 20210623 Use this to update ddlb_mode
                     if (m_multiSelectedSingle == -1)
                     {
-                        // The first parsed entry picks the source shown in single mode, even when
-                        // its id is -1.
+                        // The first known entry picks the source shown in single mode; with none,
+                        // slot 0 is picked below, as in MultiConnect.
                         m_multiSelectedSingle = m_multiSourceEncodeSourceDevId[m_multiNoSource];
                     }
 
@@ -875,6 +875,7 @@ namespace PelnoVo.DVCiHD
 
                 m_multiNoSource++;
             } // if (fx_headChannelList.IndexOf(",") >= 0) else
+            if (m_multiSelectedSingle == -1) m_multiSelectedSingle = 0;
 
             //------------------------------------------------------------------
             if (ii_displayMode != ENCODER_DISPLAY_THUMB)

@@ -50,6 +50,24 @@ namespace PelnoVo.Tests
 		}
 
 		[Fact]
+		public void MainWindow_StartsInTheStoredMultiCaptureMode()
+		{
+			dvrOptions options = new dvrOptions();
+			options.loadREG();
+			options.captureMode = 1;
+			options.saveOption("captureMode");
+			try
+			{
+				WithMainWindow(main => Assert.True(main.Visible && main.Text.Contains("(UnLicensed)")));
+			}
+			finally
+			{
+				options.captureMode = 0;
+				options.saveOption("captureMode");
+			}
+		}
+
+		[Fact]
 		public void UdpRemoteControl_AnswersACommandUnlicensed()
 		{
 			WithMainWindow(main =>
