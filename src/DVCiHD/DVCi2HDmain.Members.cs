@@ -298,18 +298,23 @@ namespace PelnoVo.DVCiHD
 			return true;
 		}
 
+		/// <summary>The sources of encoderIdent, in order.</summary>
+		private string[] encoderIdents()
+		{
+			return m_appOptions.gx_encoder_dvcihd.encoderIdent.Split(',').Select(x => x.Trim()).ToArray();
+		}
+
 		/// <summary>The 0-based place of a source in encoderIdent, or -1.</summary>
 		private int getEncoderIndexFromShortName(string aShortName)
 		{
-			string[] idents = m_appOptions.gx_encoder_dvcihd.encoderIdent.Split(',').Select(x => x.Trim()).ToArray();
-			return Array.IndexOf(idents, aShortName);
+			return Array.IndexOf(encoderIdents(), aShortName);
 		}
 
 		/// <summary>The source at a 0-based place of encoderIdent, or "".</summary>
 		private string getSourceShortNameFromIndex(int aIndex)
 		{
-			string[] idents = m_appOptions.gx_encoder_dvcihd.encoderIdent.Split(',');
-			return (aIndex >= 0 && aIndex < idents.Length) ? idents[aIndex].Trim() : "";
+			string[] idents = encoderIdents();
+			return (aIndex >= 0 && aIndex < idents.Length) ? idents[aIndex] : "";
 		}
 
 		/// <summary>

@@ -16,15 +16,23 @@ namespace PelnoVo.Tests
 	{
 		public EncoderTests() { TestEnv.Init(); }
 
-		[Fact]
-		public void RecordTask_StartedAndStopped_LeavesItsFile()
+		/// <summary>Opens an encoder of the given frame size on a shown window and runs the check.</summary>
+		static void WithEncoder(string size, Action<dvrENC_instance, PelnoVoEncoder> run)
 		{
 			using (Form form = new Form())
 			{
 				form.Show();
 				dvrENC_instance enc = new dvrENC_instance(form.Handle, 1094);
-				Assert.True(enc.open("NMC1SHM", false, 0, "V h264_qsv 1920x1080 6000000 0 veryfast A disable AAC 192000"));
-				PelnoVoEncoder encoder = new PelnoVoEncoder(ref enc);
+				Assert.True(enc.open("NMC1SHM", false, 0, "V h264_qsv " + size + " 6000000 0 veryfast A disable AAC 192000"));
+				run(enc, new PelnoVoEncoder(ref enc));
+			}
+		}
+
+		[Fact]
+		public void RecordTask_StartedAndStopped_LeavesItsFile()
+		{
+			WithEncoder("1920x1080", (enc, encoder) =>
+			{
 				string file = Path.Combine(TestEnv.Dir, "REC-001.mp4");
 
 				int task = enc.add("R", 0, 300, 1, 0, -1, file, "");
@@ -36,7 +44,7 @@ namespace PelnoVo.Tests
 				enc.close(true);
 
 				Assert.True(File.Exists(file));
-			}
+			});
 		}
 
 		[Fact]
@@ -63,12 +71,8 @@ namespace PelnoVo.Tests
 		[Fact]
 		public void ImageServer_AnswersWithAJpeg()
 		{
-			using (Form form = new Form())
+			WithEncoder("640x360", (enc, encoder) =>
 			{
-				form.Show();
-				dvrENC_instance enc = new dvrENC_instance(form.Handle, 1094);
-				Assert.True(enc.open("NMC1SHM", false, 0, "V h264_qsv 640x360 6000000 0 veryfast A disable AAC 192000"));
-				PelnoVoEncoder encoder = new PelnoVoEncoder(ref enc);
 				encoder.httpd_basePath = TestEnv.Dir;
 
 				int port = CoreTests.FreeTcpPort();
@@ -93,7 +97,7 @@ namespace PelnoVo.Tests
 					httpd.httpdStop();
 					enc.close(true);
 				}
-			}
+			});
 		}
 	}
 }
