@@ -32,13 +32,13 @@ namespace PelnoVo.DVCiHD
 		const int UMSG_ENCODER_CONNECT = WINPROC.WM_USER;
 		const int UMSG_ENCODER_ENCODE = WINPROC.WM_USER + 70;
 		const int CODEC_NOT_CREATED = 1;
-		const int CAPTUREMODE_MULTIALL = 2;
+		const int CAPTUREMODE_MULTIALL = dvrOptions.CAPTUREMODE_MULTIALL;
 		const int ENCODER_DISPLAY_SINGLE = 0;
 		const int ENCODER_DISPLAY_MULTI = 2;
 		const int ENCODER_DISPLAY_THUMB = 4;
 
-		/// <summary>dvrOptions.captureMode: 0 single source, 1 multi (quad), 2 every source.</summary>
-		public enum CaptureMode { Single = 0, Multi = 1, Multiall = 2 }
+		/// <summary>dvrOptions.captureMode: 0 single source, 1 multi (quad), 3 every source.</summary>
+		public enum CaptureMode { Single = 0, Multi = 1, Multiall = dvrOptions.CAPTUREMODE_MULTIALL }
 		public static class CaptureModes { public const int CAPTURE_SINGLE = 0; }
 		public static class displayMode { public const int single = 0; public const int heirarchal = 1; }
 		/// <summary>ii_displayMode: the SINGLE / QUAD / THUMB choice of ddlb_mode.</summary>
@@ -217,8 +217,9 @@ namespace PelnoVo.DVCiHD
 		#region methods
 		/// <summary>
 		/// Starts what the window runs once it is up: the licence check, the capture device scan,
-		/// the GPIO board, the audio device notifications, the HTTP server, the lamp box, and the
-		/// connect for the stored capture mode; then clears ib_formLoading for the handlers.
+		/// the GPIO board, the audio device notifications, the HTTP server, the lamp box, the CAMERA
+		/// box from the stored camera, and the connect for the stored capture mode; then clears
+		/// ib_formLoading for the handlers.
 		/// </summary>
 		private void DVCi2HDmain_Load(object sender, EventArgs e)
 		{
@@ -229,6 +230,8 @@ namespace PelnoVo.DVCiHD
 			ix_audioDevManager.RegisterForNotification = true;
 			wf_StartHttpListener();
 			lampBox.Visible = m_appOptions.enableLamp;
+			cbx_cameraSelect.Checked = !m_appOptions.gb_cameraAltSelected;
+			cbx_cameraSelect.ImageIndex = m_appOptions.gb_cameraAltSelected ? 0 : 1;
 			ii_captureMode = m_appOptions.captureMode;
 			if (m_appOptions.captureMode == 0) DVCiHDmain_Connect(); else DVCiHDmain_MultiReConnect();
 			ib_formLoading = false;

@@ -49,21 +49,31 @@ namespace PelnoVo.Tests
 			WithMainWindow(main => Assert.Contains("(UnLicensed)", main.Text));
 		}
 
-		[Fact]
-		public void MainWindow_StartsInTheStoredMultiCaptureMode()
+		[Theory]
+		[InlineData(1)]
+		[InlineData(3)]
+		public void MainWindow_StartsInTheStoredMultiCaptureMode(int captureMode)
 		{
 			dvrOptions options = new dvrOptions();
 			options.loadREG();
-			options.captureMode = 1;
-			options.saveOption("captureMode");
+			options.captureMode = captureMode;
+			options.gb_cameraAltSelected = true;
+			options.saveREG();
 			try
 			{
-				WithMainWindow(main => Assert.True(main.Visible && main.Text.Contains("(UnLicensed)")));
+				WithMainWindow(main =>
+				{
+					Assert.True(main.Visible && main.Text.Contains("(UnLicensed)"));
+					// the CAMERA box shows the stored alternate camera
+					CheckBox camera = (CheckBox)typeof(DVCi2HDmain).GetField("cbx_cameraSelect", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(main);
+					Assert.False(camera.Checked);
+				});
 			}
 			finally
 			{
 				options.captureMode = 0;
-				options.saveOption("captureMode");
+				options.gb_cameraAltSelected = false;
+				options.saveREG();
 			}
 		}
 
