@@ -1,4 +1,3 @@
-using System.Reflection;
 using System.Windows.Forms;
 using PelnoVo.DVCiHD;
 using Xunit;
@@ -19,7 +18,7 @@ namespace PelnoVo.Tests
 			{
 				form.Show();
 				options.httpBaseUrl = "http://*:8088/";
-				Button save = (Button)typeof(w_globalConfig).GetField("btn_save", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+				Button save = TestEnv.Field<Button>(form, "btn_save");
 				save.PerformClick();
 			}
 			dvrOptions fresh = new dvrOptions();

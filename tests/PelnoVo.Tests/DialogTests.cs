@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using PelnoVo.DVCiHD;
 using PelnoVo.DVCiHD.GPIO;
@@ -16,11 +15,6 @@ namespace PelnoVo.Tests
 	public class DialogTests
 	{
 		public DialogTests() { TestEnv.Init(); }
-
-		static T Field<T>(object o, string name)
-		{
-			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
-		}
 
 		/// <summary>
 		/// Answers the message boxes of these titles as the user would (OK), while it is alive:
@@ -59,9 +53,9 @@ namespace PelnoVo.Tests
 				using (AnswerBoxes("INVALID PATH"))
 				{
 					dlg.Show();
-					Field<TextBox>(dlg, "sle_storePath").Text = store;
-					Field<TextBox>(dlg, "sle_stillPath").Text = store;
-					Field<Button>(dlg, "cb_apply").PerformClick();
+					TestEnv.Field<TextBox>(dlg, "sle_storePath").Text = store;
+					TestEnv.Field<TextBox>(dlg, "sle_stillPath").Text = store;
+					TestEnv.Field<Button>(dlg, "cb_apply").PerformClick();
 				}
 			});
 			Assert.Equal(store, Stored().gs_file_base);
@@ -73,9 +67,9 @@ namespace PelnoVo.Tests
 			MainWindowTests.WithMainWindow(main =>
 			{
 				main.showFadeControls();
-				setupFade fade = Field<setupFade>(main, "iw_FadeSetup");
-				Field<NumericUpDown>(fade, "sle_controlMin").Value = 7;
-				Field<Button>(fade, "cb_finished").PerformClick();
+				setupFade fade = TestEnv.Field<setupFade>(main, "iw_FadeSetup");
+				TestEnv.Field<NumericUpDown>(fade, "sle_controlMin").Value = 7;
+				TestEnv.Field<Button>(fade, "cb_finished").PerformClick();
 			});
 			Assert.Equal(0.07, Stored().fade_controlsMinFade, 3);
 		}
@@ -89,8 +83,8 @@ namespace PelnoVo.Tests
 				using (PelnoVo_HTTPsetup dlg = new PelnoVo_HTTPsetup(ref options, main))
 				{
 					dlg.Show();
-					Field<TextBox>(dlg, "sle_port").Text = "8099";
-					Field<Button>(dlg, "cb_apply").PerformClick();
+					TestEnv.Field<TextBox>(dlg, "sle_port").Text = "8099";
+					TestEnv.Field<Button>(dlg, "cb_apply").PerformClick();
 					Assert.Equal(DialogResult.Yes, dlg.DialogResult);
 				}
 				Assert.Equal("http://*:8099/", options.httpBaseUrl);
@@ -129,9 +123,9 @@ namespace PelnoVo.Tests
 					dlg.selectedEncoders = "SD1,HD1,BNK,BNK";
 					dlg.parentMasterForm = main;
 					dlg.Show();
-					Field<TextBox>(dlg, "sle_channelName1").Text = "BRIDGE";
-					Field<TextBox>(dlg, "sle_channelName2").Text = "DECK";
-					Field<Button>(dlg, "btn_finished").PerformClick();
+					TestEnv.Field<TextBox>(dlg, "sle_channelName1").Text = "BRIDGE";
+					TestEnv.Field<TextBox>(dlg, "sle_channelName2").Text = "DECK";
+					TestEnv.Field<Button>(dlg, "btn_finished").PerformClick();
 				}
 				Assert.Equal("BRIDGE", options.gs_channelNames[0]);
 				Assert.Equal("DECK", options.gs_channelNames[1]);
@@ -150,7 +144,7 @@ namespace PelnoVo.Tests
 			using (PelnoVo_license dlg = new PelnoVo_license(ref info))
 			{
 				dlg.Show();
-				ListView list = Field<ListView>(dlg, "lv_licenses");
+				ListView list = TestEnv.Field<ListView>(dlg, "lv_licenses");
 				Assert.Equal("RECORD", list.Items[0].Text);
 				Assert.Contains(list.Items[0].SubItems.Cast<ListViewItem.ListViewSubItem>(), s => s.Text == "NOT LICENSED");
 			}

@@ -38,7 +38,7 @@ namespace PelnoVo.Tests
 				main.Close();
 				// the window leaves its UDP listener (port 1259) to the process's end: free it for
 				// the next window of this test run
-				((PelnoVoMNET)typeof(DVCi2HDmain).GetField("ix_mnet", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(main)).CloseListener();
+				TestEnv.Field<PelnoVoMNET>(main, "ix_mnet").CloseListener();
 				main.Dispose();
 			}
 		}
@@ -65,8 +65,7 @@ namespace PelnoVo.Tests
 				{
 					Assert.True(main.Visible && main.Text.Contains("(UnLicensed)"));
 					// the CAMERA box shows the stored alternate camera
-					CheckBox camera = (CheckBox)typeof(DVCi2HDmain).GetField("cbx_cameraSelect", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(main);
-					Assert.False(camera.Checked);
+					Assert.False(TestEnv.Field<CheckBox>(main, "cbx_cameraSelect").Checked);
 				});
 			}
 			finally

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using Xunit;
 
 // Mono's Windows Forms drives X11 from one thread at a time: the tests run one after another.
@@ -21,5 +22,11 @@ namespace PelnoVo.Tests
 		}
 
 		public static void Init() { }
+
+		/// <summary>A control or member of a form that the form keeps private.</summary>
+		public static T Field<T>(object o, string name)
+		{
+			return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+		}
 	}
 }
