@@ -643,6 +643,13 @@ namespace PelnoVo.DVCiHD
             // restarts.
             string wk_string = m_appOptions.gx_encoder_dvcihd.encoderIdent;
             String[] sCh_array = wk_string.Split(',');
+            if (channel >= sCh_array.Length)
+            {
+                int oldLength = sCh_array.Length;
+                Array.Resize<String>(ref sCh_array, channel + 1);
+                for (int i = oldLength; i <= channel; i++)
+                    sCh_array[i] = "BNK";
+            }
             sCh_array[channel] = "BNK";
             wk_string = String.Join(",", sCh_array);
             m_appOptions.gx_encoder_dvcihd.encoderIdent = wk_string;
