@@ -314,7 +314,7 @@ namespace PelnoVo.DVCiHD
 				case "HD2":
 							oDeviceInfo = m_captureHD2;
 							oDeviceSHM = "RENVOFEN6SHM";
-							if (m_captureHD2.Contains("Osprey-81") || m_captureHD1.Contains("Osprey-91"))
+							if (m_captureHD2.Contains("Osprey-81") || m_captureHD2.Contains("Osprey-91"))
 							oDeviceConfigFile = "DVRSRC-H1.config";
 							else
 								oDeviceConfigFile = "DVRSRC-HB.config";
@@ -344,7 +344,7 @@ namespace PelnoVo.DVCiHD
 				case "HDMI2":
 							oDeviceInfo = m_captureHDMI2;
 							oDeviceSHM = "NMCBSHM";
-							if (m_captureHDMI1.Contains("Osprey-81") || m_captureHDMI1.Contains("Osprey-91")) 
+							if (m_captureHDMI2.Contains("Osprey-81") || m_captureHDMI2.Contains("Osprey-91")) 
 								oDeviceConfigFile = "DVRSRC-M1.config";
 							else
 								oDeviceConfigFile = "DVRSRC-MB.config";
