@@ -1101,7 +1101,7 @@ namespace PelnoVo.DVCiHD {
 				// The input selector is shown for an SW view with that ident. For an IP view it is
 				// shown only when that camera has a non-empty alternate URL; in all other cases it
 				// stays hidden.
-				if (m_appOptions.gx_encoder_dvcihd.encoderIdent.ToUpper().Contains("SW")) {
+				if (m_appOptions.gx_encoder_dvcihd.encoderIdent.ToUpper().Contains("SW") && !l_encoderView.StartsWith("IP")) {
 					if (!l_encoderView.StartsWith("SW")) {
 						wf_inputSelectorShow(false, "");
 					} else {
