@@ -578,8 +578,8 @@ namespace PelnoVo.DVCiHD
                 // are not reported.
                 foreach (ManagementObject obj in deviceSearch.Get())
                 {
-                    string ls_devId = obj["DeviceID"].ToString();
-                    ls_name = obj["Caption"].ToString();
+                    string ls_devId = Convert.ToString(obj["DeviceID"]);
+                    ls_name = Convert.ToString(obj["Caption"]);
                     if ((ls_name.Contains("BlackMagic") == true) && (ls_name.Contains("BlackMagic Intensity Pro") == true))
                     {
                         ls_found = ls_name;
@@ -589,8 +589,7 @@ namespace PelnoVo.DVCiHD
             }
             catch
             {
-                // Any WMI failure, including a device with no Caption or DeviceID, gives the same
-                // empty result as finding nothing.
+                // Any WMI failure gives the same empty result as finding nothing.
                 ls_found = "";
             }
             return ls_found;
