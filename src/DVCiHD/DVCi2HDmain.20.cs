@@ -180,7 +180,7 @@ namespace PelnoVo.DVCiHD
                             }
                             ib_recordPauseAllowed = false;
                         }
-                        else
+                        else if (m_appOptions.gb_joinerEnable)
                         {
                             ib_recordPauseAllowed = true;
 
@@ -280,7 +280,7 @@ namespace PelnoVo.DVCiHD
                             }
                             ib_clipPauseAllowed = false;
                         }
-                        else
+                        else if (m_appOptions.gb_joinerEnable)
                         {
                             ib_clipPauseAllowed = true;
 
