@@ -745,9 +745,9 @@ namespace PelnoVo.DVCiHD {
                 cb_rec.ImageIndex = 0;
               }
               p_spaz.Image = ix_spaz_stopImage;
-              // Time is credited only when more than 60 has passed, using integer division by 60.
-              // For example, 150 gives 2.
-              if ( PelnoVoMNET.GetTime () - il_recStartTime > 60 ) {
+              // Time is credited only from a set start time and when more than 60 has passed,
+              // using integer division by 60. For example, 150 gives 2.
+              if ( il_recStartTime != 0 && PelnoVoMNET.GetTime () - il_recStartTime > 60 ) {
                 m_appOptions.gl_recordHours += ( PelnoVoMNET.GetTime () - il_recStartTime ) / 60;
                 m_appOptions.saveOption ( "gl_recordHours" );
               }
@@ -770,7 +770,7 @@ namespace PelnoVo.DVCiHD {
               cb_stop.Enabled = false;
               cb_stop.ImageIndex = 1;
               cb_rec.ImageIndex = 0;
-              if ( PelnoVoMNET.GetTime () - il_recStartTime > 60 ) {
+              if ( il_recStartTime != 0 && PelnoVoMNET.GetTime () - il_recStartTime > 60 ) {
                 m_appOptions.gl_recordHours += ( PelnoVoMNET.GetTime () - il_recStartTime ) / 60;
                 m_appOptions.saveOption ( "gl_recordHours" );
               }
