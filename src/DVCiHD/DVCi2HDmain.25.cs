@@ -486,7 +486,7 @@ namespace PelnoVo.DVCiHD
 						break;
 				}
 				
-				if(x >= 0 && x < 16 && chk.Checked)
+				if(x >= 0 && x < 12 && chk.Checked)
 					j++;
 			}
 			
@@ -603,7 +603,7 @@ namespace PelnoVo.DVCiHD
 					}
 				}
 				
-				if(channelIdent != "")
+				if(channelIdent != "" && !(m_captureIP1 != "n/a" && x==4) && !(m_captureIP2 != "n/a" && x==5) && !(m_captureIP3 != "n/a" && x==6) && !(m_captureIP4 != "n/a" && x==7))
 				{
 					if(chk.Checked)
 					{
@@ -801,8 +801,8 @@ namespace PelnoVo.DVCiHD
 					if(channelIdent != "")
 					{
 						chk.Text = channelIdent + "-(N/A)";
+						chk.Checked = false;
 					}					
-					chk.Checked = false;
 
 				}
 			}
