@@ -262,6 +262,16 @@ namespace PelnoVo.DVCiHD
                         Console.WriteLine("QP-CLOSE: CH[{0}] Reset Failed NullDevice", aChannelId);
                     }
 
+                    // Return the pop-out CheckBox to its docked state
+                    foreach (CheckBox lcb_single in new CheckBox[] { cbx_QpopOut_CH1, cbx_QpopOut_CH2, cbx_QpopOut_CH3, cbx_QpopOut_CH4 })
+                    {
+                        if ((lcb_single.Tag is int) && (((int)lcb_single.Tag) == aChannelId))
+                        {
+                            lcb_single.Text = "UnDock";
+                            lcb_single.Checked = false;
+                        }
+                    }
+
                     // Clear window ref
                     iw_PopOutVideoWindow[aChannelId] = null;
                 }
