@@ -318,7 +318,7 @@ namespace PelnoVo.DVCiHD {
 									st_debug.Text = "REC : DNG_WRITER_FILEOPEN # no info";
 								}
 								setTitle("");
-							} else if (lParam == m_multiClipTaskIds[idx]) {
+							} else if (lParam == m_adhoc_EncodeClipTaskIds[idx]) {
 								dvrENC_task_t info = new dvrENC_task_t();
 								if (m_adhoc_Encoder[idx].getInfo(m_adhoc_EncodeClipTaskIds[idx], ref info) >= 0) {
 									string buf = dvrENC_instance.GetString(info.filename);
