@@ -202,7 +202,7 @@ namespace PelnoVo.DVCiHD
                         wf_DVRinfo_setCmdReturn((int)llParam, 2, "OK DVR state=" + (ib_recordActive ? "2" : "1") +
                             " tc=" + id_videoTimecode.ToString("F2") +
                             " cState=" + (ib_clipActive ? "2" : "1") +
-                            "cTc=" + id_clipTimecode.ToString("F2") +
+                            " cTc=" + id_clipTimecode.ToString("F2") +
                             " store=" + dStorePercent.ToString("F2"));
                     else
                         wf_DVRinfo_setCmdReturn((int)llParam, 2, "OK DVR state=1 tc=0.0 cState=1 cTc=0.0 store=" + dStorePercent.ToString("F2"));
