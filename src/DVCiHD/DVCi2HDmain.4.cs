@@ -547,8 +547,8 @@ namespace PelnoVo.DVCiHD
 							            lb_16x9 = m_singleIs16x9;
 						            }
 					            } else {
-						            if (m_multiDevice[il_previewRemote] != null) {
-							            lb_16x9 = m_multiIs16x9[il_previewRemote];
+						            if (m_multiDevice[il_previewRemoteChannel] != null) {
+							            lb_16x9 = m_multiIs16x9[il_previewRemoteChannel];
 						            }
 					            }
 					            ix_mnet.ListenerReply("CINSP: RESOLUTION  aspect="+(lb_16x9==true?"16x9":"4x3")+" width="+li_width+" height="+li_height+" fps="+li_fps);
