@@ -14,9 +14,10 @@ namespace PelnoVo.DVCiHD
         /// <summary>
         /// Window procedure for the main form. It runs in three stages, and the order matters.
         /// First it handles the shutdown veto, drive arrival and removal, and child-window mouse
-        /// clicks. Then it always forwards the message to the base procedure. Only after that does
-        /// it route the private message range from 0x0400 to the capture, typewriter, agent, MST,
-        /// UDP and encoder callbacks, so those handlers run after default processing has finished.
+        /// clicks. Then it forwards the message to the base procedure, unless it refused an
+        /// end-session query. Only after that does it route the private message range from 0x0400
+        /// to the capture, typewriter, agent, MST, UDP and encoder callbacks, so those handlers run
+        /// after default processing has finished.
         /// </summary>
         protected override void WndProc(ref Message m)
         {
@@ -63,6 +64,7 @@ namespace PelnoVo.DVCiHD
                         // activity flag has to be added to this condition, and the same one in
                         // WM_ENDSESSION, to be protected.
                         m.Result = new IntPtr(0);
+                        return;
                     }
                     else
                     {
@@ -357,14 +359,14 @@ namespace PelnoVo.DVCiHD
                                                 // 7 = 1 gives HD1).
                                                 if (ii_captureMode != displayMode.heirarchal)
                                                 {
-                                                    if (m_multiSelectedSingle < 0 && m_multiSelectedSingle > 3)
+                                                    if (m_multiSelectedSingle < 0 || m_multiSelectedSingle > 3)
                                                         m_multiSelectedSingle = 0;
                                                     m_appOptions.gx_encoder_dvcihd.encoderInView = m_multiSourceEncodeSlotIdent[m_multiSelectedSingle];
                                                     Console.WriteLine("WNPROC: QUAD encoderInView({0},{1})", m_multiSelectedSingle, m_appOptions.gx_encoder_dvcihd.encoderInView);
                                                 }
                                                 else
                                                 {
-                                                    if (m_multiSelectedSingle < 0 && m_multiSelectedSingle > 12)
+                                                    if (m_multiSelectedSingle < 0 || m_multiSelectedSingle > 12)
                                                         m_multiSelectedSingle = 0;
                                                     if (m_multiSelectedSingle < 8)
                                                         m_appOptions.gx_encoder_dvcihd.encoderInView = "SD" + (m_multiSelectedSingle + 1).ToString();
@@ -583,7 +585,7 @@ namespace PelnoVo.DVCiHD
                                             {
                                                 if (ii_captureMode != displayMode.heirarchal)
                                                 {
-                                                    if (multiSelectedSingle < 0 && multiSelectedSingle > 3)
+                                                    if (multiSelectedSingle < 0 || multiSelectedSingle > 3)
                                                         multiSelectedSingle = 0;
                                                     chanSourceDivisionIdent = m_multiSourceEncodeSlotIdent[multiSelectedSingle];
                                                     // A pane is undocked only if no pop-out window
@@ -604,7 +606,7 @@ namespace PelnoVo.DVCiHD
                                                 {
                                                     // In heirarchal mode the identity is built from the
                                                     // index in the same SD/HD way as for a left-click.
-                                                    if (multiSelectedSingle < 0 && multiSelectedSingle > 12)
+                                                    if (multiSelectedSingle < 0 || multiSelectedSingle > 12)
                                                         multiSelectedSingle = 0;
                                                     if (multiSelectedSingle < 8)
                                                         chanSourceDivisionIdent = "SD" + (multiSelectedSingle + 1).ToString();
@@ -855,7 +857,7 @@ namespace PelnoVo.DVCiHD
                                             // right-click closes that preview window and clears
                                             // both preview fields instead of popping the channel
                                             // out.
-                                            if (currentEncoderInViewSlot == il_previewRemoteChannel)
+                                            if (il_previewRemote != 0 && currentEncoderInViewSlot == il_previewRemoteChannel)
                                             {
                                                 wf_videoWindowClose(null, currentEncoderInViewSlot);
                                                 il_previewRemote = 0;
@@ -970,8 +972,8 @@ namespace PelnoVo.DVCiHD
                     }
             }
 
-            // Every message reaches the base procedure, including the ones handled above, and the
-            // end-session message when idle.
+            // Every message except a refused end-session query reaches the base procedure,
+            // including the ones handled above, and the end-session message when idle.
             base.WndProc(ref m);     // continue on
 
             // Only private messages in the range 0x0400 to 0x0400+98 reach the callback router.
