@@ -575,8 +575,14 @@ namespace PelnoVo.DVCiHD
             m_screen_no = screens.Length;
             Console.WriteLine("{0} DVRi#2: Primary DesktopWindowHandle hWnd={1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), ((IntPtr)PelnoVoEncoder.GetDesktopWindow()).ToInt64());
             Console.WriteLine("{0} DVRi#2: Found {1} Screens", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), m_screen_no);
-            // The screen arrays hold only 4 entries, so more than 4 screens or displays would go
-            // past their ends.
+            // The screen arrays start with 4 entries and are grown when more screens or displays
+            // are found.
+            if (m_screen_no > m_screen_size.Length)
+            {
+                Array.Resize(ref m_screen_size, m_screen_no);
+                Array.Resize(ref m_screen_handle, m_screen_no);
+                Array.Resize(ref m_screen_name, m_screen_no);
+            }
             for (int iScreen = 0; iScreen < m_screen_no; iScreen++)
             {
                 m_screen_size[iScreen] = new Rectangle(screens[iScreen].Bounds.Location, screens[iScreen].Bounds.Size);
@@ -587,6 +593,12 @@ namespace PelnoVo.DVCiHD
 
             PelnoVoMonitor.DisplayInfoCollection displays = PelnoVoMonitor.GetDisplays();
             m_screen_no = displays.Count;
+            if (m_screen_no > m_screen_size.Length)
+            {
+                Array.Resize(ref m_screen_size, m_screen_no);
+                Array.Resize(ref m_screen_handle, m_screen_no);
+                Array.Resize(ref m_screen_name, m_screen_no);
+            }
             Console.WriteLine("{0} DVRi#2: Found {1} Displays", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), m_screen_no);
             for (int iDisplay = 0; iDisplay < m_screen_no; iDisplay++)
             {
