@@ -121,13 +121,11 @@ namespace PelnoVo.DVCiHD
         /// <param name="as_alternateFilename">record filename</param>
         public bool pcf_record(string as_alternateFilename)
         {
-            // When called from another thread this marshals onto the UI thread but always reports
-            // true, whatever cf_record actually returned; only same-thread callers see a real
-            // result.
+            // When called from another thread this marshals onto the UI thread and reports the
+            // result cf_record actually returned.
             if (InvokeRequired)
             {
-                this.Invoke(new cf_recordDelegate(cf_record), new object[] { as_alternateFilename });
-                return true;
+                return (bool)this.Invoke(new cf_recordDelegate(cf_record), new object[] { as_alternateFilename });
             }
             return cf_record(as_alternateFilename);
         }
@@ -186,6 +184,7 @@ namespace PelnoVo.DVCiHD
                             // lb_newFile stays true only for the last open channel in slot order,
                             // so recordMultiStop is told to finish the shared output just once,
                             // after every other channel has already been passed in.
+                            lb_newFile = true;
                             for (li_chcount = li_channel + 1; li_chcount < 4; li_chcount++)
                             {
                                 if (m_multiEncoder[li_chcount] != null && m_multiEncoder[li_chcount].isOpen() == 1)
@@ -240,6 +239,7 @@ namespace PelnoVo.DVCiHD
                     if (!System.IO.Path.IsPathRooted(ls_recfilename))
                     {
                         ls_recfilename = m_appOptions.gs_file_base + "\\" + ls_recfilename;
+                        ls_recfiletemplate = ls_recfilename;
                     }
                 }
                 else
@@ -716,11 +716,10 @@ namespace PelnoVo.DVCiHD
         /// </summary>
         public bool pcf_stop()
         {
-            // As with pcf_record, a call marshalled from another thread always reports true.
+            // A call marshalled from another thread reports the result cf_stop returned.
             if (InvokeRequired)
             {
-                this.Invoke(new cf_stopDelegate(cf_stop), new object[] { });
-                return true;
+                return (bool)this.Invoke(new cf_stopDelegate(cf_stop), new object[] { });
             }
             return cf_stop();
         }
@@ -766,7 +765,7 @@ namespace PelnoVo.DVCiHD
                 }
 
                 ib_recordActive = false;
-                long ll_recHours = (PelnoVoMNET.GetTime() - il_recStartTime) / 60;
+                long ll_recHours = il_recStartTime != 0 ? (PelnoVoMNET.GetTime() - il_recStartTime) / 60 : 0;
                 m_appOptions.gl_recordHours += ll_recHours;
                 m_appOptions.saveOption("gl_recordHours");
                 // When ib_recPreserveTC is set, the timecode and start time are kept so the next
@@ -807,7 +806,7 @@ namespace PelnoVo.DVCiHD
                 m_singleEncoder.stop(m_singleRecordTaskId, li_stopTime);
 
                 ib_recordActive = false;
-                long ll_recHours = (PelnoVoMNET.GetTime() - il_recStartTime) / 60;
+                long ll_recHours = il_recStartTime != 0 ? (PelnoVoMNET.GetTime() - il_recStartTime) / 60 : 0;
                 m_appOptions.gl_recordHours += ll_recHours;
                 m_appOptions.saveOption("gl_recordHours");
                 if(!ib_recPreserveTC) {
