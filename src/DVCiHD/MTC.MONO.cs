@@ -740,7 +740,7 @@ namespace PelnoVo.DVCiHD
                     // Drop the parsed entry and its comma. When no comma is left, the remainder is
                     // the last entry, handled here because the loop condition needs a comma.
                     fx_headChannelList = fx_headChannelList.Substring(fx_headChannelList.IndexOf(",") + 1);
-                    if (fx_headChannelList.IndexOf(",") == -1)
+                    if ((fx_headChannelList.IndexOf(",") == -1) && (m_multiNoSource < QuadLimit))
                     {
                         m_multiSourceEncodeSlotIdent[m_multiNoSource] = fx_headChannelList.Trim();
                         switch (m_multiSourceEncodeSlotIdent[m_multiNoSource])
