@@ -533,7 +533,7 @@ namespace PelnoVo.DVCiHD
             }
             else if (theMediaType == "mpeg2-multicast")
             {
-                rv = "axsdp" + rv;
+                rv = "axsdp://" + rv;
             }
             else if (
                 theMediaType.Contains("overlay-") ||
