@@ -594,24 +594,22 @@ namespace PelnoVo.DVCiHD
 
             if (shmName != "")
             {
-                // The prefix is tested on the current m_shmName (which starts as "MSTinfo"), not
-                // on the shmName argument, but the stripped name is taken from the argument. A
-                // prefixed argument is therefore only recognised if the stored name already
-                // carries a prefix.
-                if (m_shmName.ToLower().StartsWith("shm:"))
+                // The prefix is tested on the shmName argument, and the stripped name is taken
+                // from the argument.
+                if (shmName.ToLower().StartsWith("shm:"))
                 {
                     m_ConnectionMode = connectionMode_e.SHM;
                     // Substring(4) removes the four-character "shm:", "tcp:" or "udp:" prefix.
                     m_shmName = shmName.Substring(4);
                 }
 
-                else if (m_shmName.ToLower().StartsWith("tcp:"))
+                else if (shmName.ToLower().StartsWith("tcp:"))
                 {
                     m_ConnectionMode = connectionMode_e.TCP;
                     m_shmName = shmName.Substring(4);
                 }
 
-                else if (m_shmName.ToLower().StartsWith("udp:"))
+                else if (shmName.ToLower().StartsWith("udp:"))
                 {
                     m_ConnectionMode = connectionMode_e.UDP;
                     m_shmName = shmName.Substring(4);
@@ -620,6 +618,7 @@ namespace PelnoVo.DVCiHD
                 else
                 {
                     m_ConnectionMode = connectionMode_e.SHM;
+                    m_shmName = shmName;
                 }
             }
             else
@@ -1343,9 +1342,8 @@ namespace PelnoVo.DVCiHD
 
                 Marshal.FreeHGlobal(pBuf);
 
-                // The stream is disposed when this block exits, but the Bitmap returned from it
-                // still reads from its stream, so the returned image may fail when drawn or saved
-                // later.
+                // The stream is disposed when this block exits, so the returned image is always a
+                // copy that no longer depends on the stream.
                 using (var ms = new MemoryStream())
                 {
                     ms.Write(buf, 0, buf.Length);
@@ -1353,7 +1351,10 @@ namespace PelnoVo.DVCiHD
                     if (!wantResize)
                     {
                         // Image from Memory
-                        return new Bitmap(ms);
+                        using (Bitmap src = new Bitmap(ms))
+                        {
+                            return new Bitmap(src);
+                        }
                     }
                     else
                     {
