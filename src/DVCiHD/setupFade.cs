@@ -66,7 +66,7 @@ namespace PelnoVo.DVCiHD
             {
                 closeCallback(m_cursorInfo, true);
             }
-            else
+            else if (closeCallback != null)
             {
                 closeCallback(m_cursorInfo, false);
             }
