@@ -120,6 +120,12 @@ namespace PelnoVo.DVCiHD
             else
             {
                 mIP = mUrl;
+
+                int iPortPos = mIP.IndexOf(':');
+                if (iPortPos != -1)
+                {
+                    mIP = mIP.Substring(0, iPortPos);
+                }
             }
 
             return mIP;
@@ -386,7 +392,7 @@ namespace PelnoVo.DVCiHD
             {
                 ib_setupTitleLayerDirty = false;
 
-                if (m_sourceConfigFile != "")
+                if (m_sourceConfigFile != "" && m_parentMasterForm != null)
                 {
                     (m_parentMasterForm as PelnoVo.DVCiHD.DVCi2HDmain).saveOverlayConfigFile(
                         m_sourceConfigFile, m_sourceServiceSHM, m_sourceOverlaySHM, m_sourceTitleLayer);
