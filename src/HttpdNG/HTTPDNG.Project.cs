@@ -840,7 +840,7 @@ namespace PelnoVo.HttpdNG
                             {
                                 if (wantHTML != null)
                                 {
-                                    status = "<HTML><BODY>RECORD FAILED [template=" + template + "] : " + this.cf_getMessageFromStatus(record_stat) + "</BODY></HTML>";
+                                    status = "<HTML><BODY>RECORD FAILED [template=" + HttpUtility.HtmlEncode(template) + "] : " + this.cf_getMessageFromStatus(record_stat) + "</BODY></HTML>";
                                 }
                                 else
                                 {
@@ -853,7 +853,7 @@ namespace PelnoVo.HttpdNG
                                 Console.WriteLine("{0} HTTP control/record OK: {1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), record_stat);
                                 if (wantHTML != null)
                                 {
-                                    status = "<HTML><BODY>RECORD OK : [template=" + template + "] : " + this.cf_getMessageFromStatus(record_stat) + "</BODY></HTML>";
+                                    status = "<HTML><BODY>RECORD OK : [template=" + HttpUtility.HtmlEncode(template) + "] : " + this.cf_getMessageFromStatus(record_stat) + "</BODY></HTML>";
                                 }
                                 else
                                 {
@@ -868,7 +868,7 @@ namespace PelnoVo.HttpdNG
 
                             if (wantHTML != null)
                             {
-                                status = "<HTML><BODY>RECORD FAILED [template=" + template + "] : " + this.cf_getMessageFromStatus(record_stat) + "</BODY></HTML>";
+                                status = "<HTML><BODY>RECORD FAILED [template=" + HttpUtility.HtmlEncode(template) + "] : " + this.cf_getMessageFromStatus(record_stat) + "</BODY></HTML>";
                             }
                             else
                             {
@@ -1003,7 +1003,7 @@ namespace PelnoVo.HttpdNG
                             {
                                 if (wantHTML != null)
                                 {
-                                    status = "<HTML><BODY>CLIPSTART FAILED [template=" + template + "] : " + clipstart_stat + "</BODY></HTML>";
+                                    status = "<HTML><BODY>CLIPSTART FAILED [template=" + HttpUtility.HtmlEncode(template) + "] : " + clipstart_stat + "</BODY></HTML>";
                                 }
                                 else
                                 {
@@ -1015,7 +1015,7 @@ namespace PelnoVo.HttpdNG
                             {
                                 if (wantHTML != null)
                                 {
-                                    status = "<HTML><BODY>CLIPSTART OK : [template=" + template + "] : " + this.cf_getMessageFromStatus(clipstart_stat) + "</BODY></HTML>";
+                                    status = "<HTML><BODY>CLIPSTART OK : [template=" + HttpUtility.HtmlEncode(template) + "] : " + this.cf_getMessageFromStatus(clipstart_stat) + "</BODY></HTML>";
                                 }
                                 else
                                 {
@@ -1030,7 +1030,7 @@ namespace PelnoVo.HttpdNG
 
                             if (wantHTML != null)
                             {
-                                status = "<HTML><BODY>CLIPSTART FAILED [template=" + template + "] : " + clipstart_stat + "</BODY></HTML>";
+                                status = "<HTML><BODY>CLIPSTART FAILED [template=" + HttpUtility.HtmlEncode(template) + "] : " + clipstart_stat + "</BODY></HTML>";
                             }
                             else
                             {
@@ -1136,7 +1136,7 @@ namespace PelnoVo.HttpdNG
                             {
                                 if (wantHTML != null)
                                 {
-                                    status = "<HTML><BODY>STILL FAILED [template=" + template + "] : " + still_stat + "</BODY></HTML>";
+                                    status = "<HTML><BODY>STILL FAILED [template=" + HttpUtility.HtmlEncode(template) + "] : " + still_stat + "</BODY></HTML>";
                                 }
                                 else
                                 {
@@ -1148,7 +1148,7 @@ namespace PelnoVo.HttpdNG
                             {
                                 if (wantHTML != null)
                                 {
-                                    status = "<HTML><BODY>STILL OK : [template=" + template + "] : " + still_stat + "</BODY></HTML>";
+                                    status = "<HTML><BODY>STILL OK : [template=" + HttpUtility.HtmlEncode(template) + "] : " + still_stat + "</BODY></HTML>";
                                 }
                                 else
                                 {
@@ -1163,7 +1163,7 @@ namespace PelnoVo.HttpdNG
 
                             if (wantHTML != null)
                             {
-                                status = "<HTML><BODY>STILL FAILED [template=" + template + "] : " + still_stat + "</BODY></HTML>";
+                                status = "<HTML><BODY>STILL FAILED [template=" + HttpUtility.HtmlEncode(template) + "] : " + still_stat + "</BODY></HTML>";
                             }
                             else
                             {
@@ -1184,7 +1184,7 @@ namespace PelnoVo.HttpdNG
 
                         if (wantHTML != null)
                         {
-                            status = "<HTML><BODY>OSD SET : [" + qs.Get("text") + "]</BODY></HTML>";
+                            status = "<HTML><BODY>OSD SET : [" + HttpUtility.HtmlEncode(qs.Get("text")) + "]</BODY></HTML>";
                         }
                         else
                         {
@@ -1202,7 +1202,7 @@ namespace PelnoVo.HttpdNG
 
                             if (wantHTML != null)
                             {
-                                status = "<HTML><BODY>OSD IMAGE SET : [" + qs.Get("image") + "]</BODY></HTML>";
+                                status = "<HTML><BODY>OSD IMAGE SET : [" + HttpUtility.HtmlEncode(qs.Get("image")) + "]</BODY></HTML>";
                             }
                             else
                             {
@@ -1220,7 +1220,7 @@ namespace PelnoVo.HttpdNG
 
                                 if (wantHTML != null)
                                 {
-                                    status = "<HTML><BODY>OSD REGION SET : [" + qs.Get("region") + "]</BODY></HTML>";
+                                    status = "<HTML><BODY>OSD REGION SET : [" + HttpUtility.HtmlEncode(qs.Get("region")) + "]</BODY></HTML>";
                                 }
                                 else
                                 {
@@ -1230,7 +1230,7 @@ namespace PelnoVo.HttpdNG
                             }
                             else
                             {
-                                if ((qs.Get("clear") != null) || ((qs.Get(0) != null) && (qs.Get(0) == "clear")))
+                                if ((qs.Get("clear") != null) || ((qs.Count > 0) && (qs.Get(0) == "clear")))
                                 {
                                     Console.WriteLine("{0} HTTP control/overlay clear", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"));
 
@@ -1258,7 +1258,7 @@ namespace PelnoVo.HttpdNG
 
                                         if (wantHTML != null)
                                         {
-                                            status = "<HTML><BODY>OSD SETwithTIME: [" + formattedText + "]</BODY></HTML>";
+                                            status = "<HTML><BODY>OSD SETwithTIME: [" + HttpUtility.HtmlEncode(formattedText) + "]</BODY></HTML>";
                                         }
                                         else
                                         {
@@ -1384,8 +1384,8 @@ namespace PelnoVo.HttpdNG
                     else
                     {
                         string setKey;
-                        string newVal = qs.Get(0);
-                        setKey = qs.GetKey(0);
+                        string newVal = qs.Count > 0 ? qs.Get(0) : "";
+                        setKey = qs.Count > 0 ? qs.GetKey(0) : null;
                         if (setKey == null)
                         {
                             setKey = newVal;
@@ -1406,7 +1406,7 @@ namespace PelnoVo.HttpdNG
                         }
                         else if (wantHTML != null)
                         {
-                            status = "<HTML><BODY>SET FAILED : UNKNOWN PROPERTY " + setKey + "</BODY></HTML>";
+                            status = "<HTML><BODY>SET FAILED : UNKNOWN PROPERTY " + HttpUtility.HtmlEncode(setKey) + "</BODY></HTML>";
                         }
                         else
                         {
@@ -1446,8 +1446,8 @@ namespace PelnoVo.HttpdNG
                     else
                     {
                         string setKey;
-                        string newVal = qs.Get(0);
-                        setKey = qs.GetKey(0);
+                        string newVal = qs.Count > 0 ? qs.Get(0) : "";
+                        setKey = qs.Count > 0 ? qs.GetKey(0) : null;
                         if (setKey == null)
                         {
                             setKey = newVal;
@@ -1737,7 +1737,7 @@ namespace PelnoVo.HttpdNG
                         fixedUrl = fixedUrl.Replace("?html", "?");
                     }
 
-                    string htmlbody = "<HTML><BODY><img src=\"" + fixedUrl + "\" id=\"reloader\" onload=\"setTimeout('document.getElementById(\\'reloader\\').src=\\'" + fixedUrl + "\\&\\'+new Date().getMilliseconds()', " + ms.ToString() + ")\" /></BODY></HTML>";
+                    string htmlbody = "<HTML><BODY><img src=\"" + HttpUtility.HtmlAttributeEncode(fixedUrl) + "\" id=\"reloader\" onload=\"setTimeout('document.getElementById(\\'reloader\\').src=\\'" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.JavaScriptStringEncode(fixedUrl))) + "\\&\\'+new Date().getMilliseconds()', " + ms.ToString() + ")\" /></BODY></HTML>";
                     oResponseObj.StatusCode = (int)HttpStatusCode.OK;
                     oResponseObj.StatusDescription = HttpStatusCode.OK.ToString();
 
@@ -1936,7 +1936,7 @@ namespace PelnoVo.HttpdNG
                         fixedUrl = fixedUrl.Replace("?html", "?");
                     }
 
-                    string htmlbody = "<HTML><BODY><img src=\"" + fixedUrl + "\" id=\"reloader\" onload=\"setTimeout('document.getElementById(\\'reloader\\').src=\\'" + fixedUrl + "\\&\\'+new Date().getMilliseconds()', " + ms.ToString() + ")\" /></BODY></HTML>";
+                    string htmlbody = "<HTML><BODY><img src=\"" + HttpUtility.HtmlAttributeEncode(fixedUrl) + "\" id=\"reloader\" onload=\"setTimeout('document.getElementById(\\'reloader\\').src=\\'" + HttpUtility.HtmlAttributeEncode(HttpUtility.JavaScriptStringEncode(HttpUtility.JavaScriptStringEncode(fixedUrl))) + "\\&\\'+new Date().getMilliseconds()', " + ms.ToString() + ")\" /></BODY></HTML>";
                     oResponseObj.StatusCode = (int)HttpStatusCode.OK;
                     oResponseObj.StatusDescription = HttpStatusCode.OK.ToString();
 
@@ -2155,7 +2155,7 @@ namespace PelnoVo.HttpdNG
                         if (rangeHeader != "")
                         {
                             oResponseObj.AddHeader("Accept-Ranges", "bytes");
-                            oResponseObj.AddHeader("Content-Range", string.Format("bytes={0}-{1}/{2}", rangeStart, rangeEnd, src.Length));
+                            oResponseObj.AddHeader("Content-Range", string.Format("bytes {0}-{1}/{2}", rangeStart, rangeEnd, src.Length));
                             oResponseObj.AddHeader("Content-Length", src.Length.ToString());
                             src.Seek(rangeStart, SeekOrigin.Begin);
                             oResponseObj.StatusCode = (int)HttpStatusCode.PartialContent;
@@ -2276,6 +2276,25 @@ namespace PelnoVo.HttpdNG
             }
 
             return fullPath;
+        }
+
+        private bool isInsideMediaFolder(string folder)
+        {
+            if (this.ix_options == null)
+            {
+                return false;
+            }
+
+            string mediaBase = this.ix_options.gs_file_base;
+            string baseDir = Path.GetFullPath(string.IsNullOrEmpty(mediaBase) ? "." : mediaBase);
+            string prefix = baseDir.EndsWith(Path.DirectorySeparatorChar.ToString()) ? baseDir : baseDir + Path.DirectorySeparatorChar;
+            string fullPath = Path.GetFullPath(folder);
+            if (!fullPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
+            {
+                fullPath += Path.DirectorySeparatorChar;
+            }
+
+            return fullPath.StartsWith(prefix, StringComparison.OrdinalIgnoreCase);
         }
 
         public bool httpdListenerFolderRequestHandler(WebRequestInfo iRequest, ref string oBody, HttpListenerRequest oRequestObj, HttpListenerResponse oResponseObj)
@@ -2533,6 +2552,11 @@ namespace PelnoVo.HttpdNG
 
             try
             {
+                if (!this.isInsideMediaFolder(theFolder))
+                {
+                    throw new UnauthorizedAccessException("folder is outside the media folder");
+                }
+
                 string[] fileEntries = Directory.GetFiles(theFolder);
                 Array.Sort(fileEntries);
                 foreach (string fileName in fileEntries)
@@ -2884,7 +2908,7 @@ namespace PelnoVo.HttpdNG
                 string cCRAcertCrt = Path.Combine(cCertDir, @"PelnoVoRootAuthority.crt");
 
                 System.Console.WriteLine("Export PelnoVo-RA CRT to {0}", cCRAcertCrt);
-                string cCRAcertCRTScript = @"$rootAuthorityPath = 'cert:\localMachine\my\' + $rootAuthority.thumbprint;Export-Certificate -Cert $rootAuthorityPath -FilePath " + cCRAcertCrt;
+                string cCRAcertCRTScript = @"$rootAuthorityPath = 'cert:\localMachine\my\' + $rootAuthority.thumbprint;Export-Certificate -Cert $rootAuthorityPath -FilePath '" + cCRAcertCrt.Replace("'", "''") + "'";
 
                 PowerShellInstance.AddScript(cCRAcertCRTScript);
 
@@ -2920,13 +2944,13 @@ namespace PelnoVo.HttpdNG
                 string cDVRcertCrt = Path.Combine(cCertDir, @"PelnoVoGatewayAuthority.crt");
 
                 System.Console.WriteLine("Export PelnoVo-DVRi CRT to {0}", cDVRcertCrt);
-                string cDVRcertCRTScript = @"$gatewayCertPath = 'cert:\localMachine\my\' + $gatewayCert.thumbprint;Export-Certificate -Cert $gatewayCertPath -FilePath " + cDVRcertCrt;
+                string cDVRcertCRTScript = @"$gatewayCertPath = 'cert:\localMachine\my\' + $gatewayCert.thumbprint;Export-Certificate -Cert $gatewayCertPath -FilePath '" + cDVRcertCrt.Replace("'", "''") + "'";
 
                 PowerShellInstance.AddScript(cDVRcertCRTScript);
 
                 string cDVRcertPfx = Path.Combine(cCertDir, @"PelnoVoGatewayAuthority.pfx");
                 System.Console.WriteLine("Export PelnoVo-DVRi pfx to {0}", cDVRcertPfx);
-                string cDVRcertPFXScript = @"Export-PfxCertificate -Cert $gatewayCertPath -FilePath " + cDVRcertPfx + " -Password $pwd";
+                string cDVRcertPFXScript = @"Export-PfxCertificate -Cert $gatewayCertPath -FilePath '" + cDVRcertPfx.Replace("'", "''") + "' -Password $pwd";
                 PowerShellInstance.AddScript(cDVRcertPFXScript);
 
                 Collection<PSObject> PSOutput = PowerShellInstance.Invoke();
