@@ -15,8 +15,7 @@ namespace PelnoVo
         }
 
         /// <summary>
-        /// Every message built here is marked valid. ReadFromStream relies on this, so a stream
-        /// read always gives a valid message whatever flag was stored.
+        /// Every message built here is marked valid. ReadFromStream then applies the stored flag.
         /// </summary>
         public bbdaMessage(bool aToBBDA,
             int aRequestID,
@@ -79,9 +78,8 @@ namespace PelnoVo
         /// <returns></returns>
         public static bbdaMessage ReadFromStream(BinaryReader reader)
         {
-            // The stored validity flag and ticks are read to move the position forward, but the
-            // result always comes from the four-argument constructor, which sets bIsValid to true
-            // and a new timestamp.
+            // The ticks are read to move the position forward; the result comes from the
+            // four-argument constructor with a new timestamp, then takes the stored validity flag.
             bool bIsValid = reader.ReadBoolean();
             bool bToBBDA = reader.ReadBoolean();
             // Written as a long but narrowed back to int, so an id always round-trips within int
@@ -91,7 +89,9 @@ namespace PelnoVo
             string arg2 = reader.ReadString();
             long ticks = reader.ReadInt64();
             DateTime timeStamp = new DateTime(ticks);
-            return new bbdaMessage(bToBBDA, iRequestId, arg1, arg2);
+            bbdaMessage result = new bbdaMessage(bToBBDA, iRequestId, arg1, arg2);
+            result.bIsValid = bIsValid;
+            return result;
         }
         /// <summary>
         /// Message properties.  Ya know, ones that mean something.
@@ -209,14 +209,14 @@ namespace PelnoVo
                 {
                     bbdaMessage message;
                     byte[] arrayBuffer = new byte[MMF_VIEW_SIZE];
-                    // Reads the whole view but does not seek back, so the position is left at the
-                    // end until clearMessage runs on a valid message.
+                    // Reads the whole view, then seeks back so the position is at the start again.
                     m_MemoryMappedViewStream.Read(arrayBuffer, 0, MMF_VIEW_SIZE);
+                    m_MemoryMappedViewStream.Seek(0, SeekOrigin.Begin);
                     
                     message = bbdaMessage.ReadFromStream(new MemoryStream(arrayBuffer));
 
-                    // Reads the validity flag from the block's first byte. ReadFromStream returns
-                    // valid for every message, so this check never takes the false branch.
+                    // Reads the validity flag from the block's first byte, as returned by
+                    // ReadFromStream.
                     if (message.bIsValid)
                     {
                         bToDVR = message.bToBBDA;
@@ -244,8 +244,8 @@ namespace PelnoVo
         }
 
         /// <summary>
-        /// Any received message is cleared even when its id or direction does not match, so a
-        /// message meant for another request is lost and sDefault is returned.
+        /// A received message whose id or direction does not match is written back for its
+        /// intended receiver, and sDefault is returned.
         /// </summary>
         public string getString(int messageId, bool bFromBBDA, string sDefault)
         {
@@ -260,6 +260,7 @@ namespace PelnoVo
                 }
                 else
                 {
+                    sendMessage(bNextMessageIsForBBDA, iNextRequestID, sText, sArg2);
                     return sDefault;
                 }
             }
