@@ -577,7 +577,7 @@ namespace PelnoVo
 			
 			result = dvrOS_dev_getInputInfo(
 			  m_hSdk,
-			  1,					// for dealing with a DVR's multiple input channel
+			  m_channelNumber,		// for dealing with a DVR's multiple input channel
 			  ref signalSourceWidth,
 			  ref signalSourceHeight,
 			  ref signalSourceRate,
@@ -1065,7 +1065,7 @@ namespace PelnoVo
 				// We need to write from the beginning of the buffer.
 				ms.Write(buffer, 0, buffer.Length);
 				ms.Seek(0, SeekOrigin.Begin);
-				pImage = new Bitmap(ms);
+				using(Bitmap streamImage = new Bitmap(ms)) pImage = new Bitmap(streamImage);
 			}
 
 			// make the final image size
@@ -1084,7 +1084,7 @@ namespace PelnoVo
 					// make this the requested image column size ( row size is calculated to keep aspect ratio )
 					imgR = (int)((double)imgR * (double)sszy /imgC);
 					imgC = sszy;
-				}else if( height == 0 )
+				}else if( sszy == 0 )
 				{
 					// make this the requested image row size ( column size is calculated to keep aspect ratio )
 					imgC = (int)((double)imgC * (double)sszx /imgR);
