@@ -947,7 +947,7 @@ namespace PelnoVo
 		}
 		public string channelName(int i)
 		{
-			if (i > gi_noChannelNames)
+			if (i >= gi_noChannelNames)
 			{
 				return "CH" + (i + 1).ToString();
 			}
@@ -955,7 +955,7 @@ namespace PelnoVo
 		}
 		public string channelNameSaved(int i)
 		{
-			if (i > gi_noChannelNamesSaved)
+			if (i >= gi_noChannelNamesSaved)
 			{
 				return "CH" + (i + 1).ToString();
 			}
@@ -963,7 +963,7 @@ namespace PelnoVo
 		}
 		public string channelNamePipeline(int i)
 		{
-			if (i > gi_noChannelNamesPipeline)
+			if (i >= gi_noChannelNamesPipeline)
 			{
 				return "CH" + (i + 1).ToString();
 			}
@@ -978,7 +978,7 @@ namespace PelnoVo
 			{
 				// With a prefix, a generated name uses the prefix in place of "CH", e.g. prefix
 				// "CAM" and i = 6 with a count of 4 give "CAM7".
-				if (i > gi_noChannelNames)
+				if (i >= gi_noChannelNames)
 				{
 					return sPrefix + (i + 1).ToString();
 				}
@@ -990,7 +990,7 @@ namespace PelnoVo
 				}
 				return sPrefix + gs_channelNames[i];
 			}
-			if (i > gi_noChannelNames)
+			if (i >= gi_noChannelNames)
 			{
 				return "CH" + (i + 1).ToString();
 			}
@@ -1003,13 +1003,13 @@ namespace PelnoVo
 		{
 			if (sPrefix != "")
 			{
-				if (i > gi_noChannelNamesSaved)
+				if (i >= gi_noChannelNamesSaved)
 				{
 					return sPrefix + (i + 1).ToString();
 				}
 				return sPrefix + gs_channelNamesSaved[i];
 			}
-			if (i > gi_noChannelNamesSaved)
+			if (i >= gi_noChannelNamesSaved)
 			{
 				return "CH" + (i + 1).ToString();
 			}
@@ -1019,13 +1019,13 @@ namespace PelnoVo
 		{
 			if (sPrefix != "")
 			{
-				if (i > gi_noChannelNamesPipeline)
+				if (i >= gi_noChannelNamesPipeline)
 				{
 					return sPrefix + (i + 1).ToString();
 				}
 				return sPrefix + gs_channelNamesPipeline[i];
 			}
-			if (i > gi_noChannelNamesPipeline)
+			if (i >= gi_noChannelNamesPipeline)
 			{
 				return "CH" + (i + 1).ToString();
 			}
@@ -1089,6 +1089,10 @@ namespace PelnoVo
 			gs_rtsp_key10 = CONST_REGISTRY_RTSPKEY10;
 			gs_rtsp_key11 = CONST_REGISTRY_RTSPKEY11;
 			gs_rtsp_key12 = CONST_REGISTRY_RTSPKEY12;
+			gs_sw_key1 = CONST_REGISTRY_SWKEY1;
+			gs_sw_key2 = CONST_REGISTRY_SWKEY2;
+			gs_sw_key3 = CONST_REGISTRY_SWKEY3;
+			gs_sw_key4 = CONST_REGISTRY_SWKEY4;
 			gs_file_base = CONST_FILE_BASE;
 			gs_file_baseRemote = "";
 			gx_previewWindowConfig = new tbl_previewWindowConfig(""); 
