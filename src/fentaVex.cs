@@ -364,7 +364,7 @@ namespace PelnoVo
 				return pathname;
 			}
 			string name = pathname.Substring(index + 1);
-			string parent = pathname.Substring(0, index - 1);
+			string parent = pathname.Substring(0, Math.Max(index - 1, 0));
 			index = parent.LastIndexOf('\\');
 			if (index == -1)
 			{
@@ -515,7 +515,7 @@ namespace PelnoVo
 				value = line_buffer.Substring(equalsPos + 1 - 1, line_buffer.Length - equalsPos);
 				// A quoted value after '=' loses its quotes. Here a backslash does not escape a
 				// closing quote.
-				if (value.Substring(0, 1) == "\"" || value.Substring(0, 1) == "'")
+				if (value.Length > 0 && (value.Substring(0, 1) == "\"" || value.Substring(0, 1) == "'"))
 				{
 					if (value.Substring(0, 1) == "'")
 					{
