@@ -27,6 +27,18 @@ namespace PelnoVo.Tests
 			Assert.Equal("/tmp/pelnovo-store", loaded.gs_file_base);
 			Assert.Equal("TRIP-${fileno}", loaded.gx_encoder_dvcihd.recordFileTemplate);
 			Assert.Equal("rtsp://127.0.0.1/stream1", loaded.gx_encoder_rtsp1.url);
+			// a channel past the loaded names gets a generated name
+			Assert.Equal("CH5", loaded.channelName(4));
+
+			// the remote set keeps each software source under its own key
+			dvrOptions remote = new dvrOptions("REMOTE");
+			remote.loadREG();
+			remote.gx_encoder_sw1.url = "rtsp://127.0.0.1/sw1";
+			remote.gx_encoder_sw2.url = "rtsp://127.0.0.1/sw2";
+			remote.saveREG();
+			dvrOptions remoteLoaded = new dvrOptions("REMOTE");
+			remoteLoaded.loadREG();
+			Assert.Equal("rtsp://127.0.0.1/sw1", remoteLoaded.gx_encoder_sw1.url);
 		}
 
 		[Fact]
@@ -83,6 +95,10 @@ namespace PelnoVo.Tests
 			httpd.authenticateLocal = true;
 			httpd.addUser("operator", "secret");
 			httpd.addWorker("hello.html", (PelnoVoHTTPListener.WebRequestInfo r, ref string body, HttpListenerRequest q, HttpListenerResponse s) => { body = "hello"; return false; });
+			httpd.ix_options = new dvrOptions();
+			httpd.ix_options.gs_file_base = TestEnv.Dir;
+			File.WriteAllBytes(Path.Combine(TestEnv.Dir, "clip.mp4"), new byte[100]);
+			httpd.addWorker("media/getvideo", new PelnoVoHttpCallback(httpd.httpdListenerVideoRequestHandler));
 			Assert.True(httpd.httpdStart());
 			try
 			{
@@ -90,6 +106,16 @@ namespace PelnoVo.Tests
 				{
 					ok.Headers[HttpRequestHeader.Authorization] = "Basic " + Convert.ToBase64String(Encoding.ASCII.GetBytes("operator:secret"));
 					Assert.Contains("hello", ok.DownloadString("http://127.0.0.1:" + port + "/hello.html"));
+
+					// a player's open range gets a Content-Range that it can parse
+					HttpWebRequest video = (HttpWebRequest)WebRequest.Create("http://127.0.0.1:" + port + "/media/getvideo?clip.mp4");
+					video.Headers[HttpRequestHeader.Authorization] = ok.Headers[HttpRequestHeader.Authorization];
+					video.AddRange(0);
+					using (HttpWebResponse response = (HttpWebResponse)video.GetResponse())
+					{
+						Assert.Equal(HttpStatusCode.PartialContent, response.StatusCode);
+						Assert.Equal("bytes 0-99/100", response.Headers["Content-Range"]);
+					}
 				}
 			}
 			finally

@@ -90,6 +90,13 @@ namespace PelnoVo.Tests
 			Assert.True(shm.sendMessage(false, 7, "path='/tmp/store' extn='mp4'", ""));
 			Assert.Equal("path='/tmp/store' extn='mp4'", shm.getString(7, false, "none"));
 			Assert.Equal("none", shm.getString(7, false, "none"));
+
+			// the cleared block holds no message, and one for another request waits for it
+			bool toDvr = false; int id = -1; string arg1 = "", arg2 = "";
+			Assert.False(shm.receiveMessage(ref toDvr, ref id, ref arg1, ref arg2));
+			Assert.True(shm.sendMessage(true, 8, "deleted 2", ""));
+			Assert.Equal("none", shm.getString(7, false, "none"));
+			Assert.Equal("deleted 2", shm.getString(8, true, "none"));
 		}
 
 		[Fact]
