@@ -1,4 +1,4 @@
-// DVCi2HDmain.28.cs names the task structure without its class.
+// DVCi2HDmain.Adhoc.cs names the task structure without its class.
 global using dvrENC_task_t = PelnoVo.dvrENC_instance.dvrENC_task_t;
 
 using System;

@@ -7,7 +7,7 @@ namespace PelnoVo.DVCiHD
         /// </summary>
         private System.ComponentModel.IContainer components = null;
 
-        // Dispose(bool) is in DVCi2HDmain.29.cs; it disposes components.
+        // Dispose(bool) is in DVCi2HDmain.InputSelect.cs; it disposes components.
 
         #region Windows Form Designer generated code
 
