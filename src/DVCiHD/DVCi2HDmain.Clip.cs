@@ -753,9 +753,7 @@ namespace PelnoVo.DVCiHD
             // then call from the Main UI thread so that we have access to the GUI components such as the message boxes
             if (this.InvokeRequired == true)
             {
-                bool retObj = false;
-                retObj = (bool)this.Invoke(new cf_clipStopDelegate(cf_clipStop), new object[] { false });
-                return retObj;
+                return (bool)this.Invoke(new cf_clipStopDelegate(cf_clipStop), new object[] { false });
             }
             else
                 return cf_clipStop(false);
@@ -1012,9 +1010,7 @@ namespace PelnoVo.DVCiHD
         {
             if (this.InvokeRequired == true)
             {
-                string cx = "";
-                cx = (string)this.Invoke(new cf_getStatusDelegate(cf_getStatus), new object[] { writeHtml });
-                return cx;
+                return (string)this.Invoke(new cf_getStatusDelegate(cf_getStatus), new object[] { writeHtml });
             }
             else
             {

@@ -20,9 +20,7 @@ namespace PelnoVo.DVCiHD {
             // Invoke runs the call on the thread that owns the form and blocks until it finishes,
             // so the caller gets the real bool result.
             if (this.InvokeRequired) {
-                bool ok = false;
-                ok = (bool)this.Invoke(new cf_setOverlayTextDelegate(cf_setOverlayText), new object[] { overlayText, aX, aY });
-                return ok;
+                return (bool)this.Invoke(new cf_setOverlayTextDelegate(cf_setOverlayText), new object[] { overlayText, aX, aY });
             } else
                 return cf_setOverlayText(overlayText, aX, aY);
         }
@@ -118,9 +116,7 @@ namespace PelnoVo.DVCiHD {
         // IMG OVERLAY METHODS
         public bool pcf_setOverlayImage(string overlayText, int aX = -1, int aY = -1) {
             if (this.InvokeRequired) {
-                bool ok = false;
-                ok = (bool)this.Invoke(new cf_setOverlayImageDelegate(cf_setOverlayImage), new object[] { overlayText, aX, aY });
-                return ok;
+                return (bool)this.Invoke(new cf_setOverlayImageDelegate(cf_setOverlayImage), new object[] { overlayText, aX, aY });
             } else
                 return cf_setOverlayImage(overlayText, aX, aY);
         }
@@ -175,9 +171,7 @@ namespace PelnoVo.DVCiHD {
         // OVERLAY REGION METHOD
         public bool pcf_setOverlayRegion(string aOverlayText, int aX = -1, int aY = -1) {
             if (this.InvokeRequired) {
-                bool ok = false;
-                ok = (bool)this.Invoke(new cf_setOverlayRegionDelegate(cf_setOverlayRegion), new object[] { aOverlayText, aX, aY });
-                return ok;
+                return (bool)this.Invoke(new cf_setOverlayRegionDelegate(cf_setOverlayRegion), new object[] { aOverlayText, aX, aY });
             } else
                 return cf_setOverlayRegion(aOverlayText, aX, aY);
         }
@@ -228,9 +222,7 @@ namespace PelnoVo.DVCiHD {
         // OVERLAY MAIN
         public bool pcf_clearOverlay() {
             if (this.InvokeRequired) {
-                bool ok = false;
-                ok = (bool)this.Invoke(new cf_clearOverlayDelegate(cf_clrOverlayAll));
-                return ok;
+                return (bool)this.Invoke(new cf_clearOverlayDelegate(cf_clrOverlayAll));
             } else
                 return cf_clrOverlayAll();
         }
@@ -255,9 +247,7 @@ namespace PelnoVo.DVCiHD {
 
         public bool pcf_setOverlayState(bool switchOn) {
             if (this.InvokeRequired) {
-                bool ok = false;
-                ok = (bool)this.Invoke(new cf_setOverlayStateDelegate(cf_setOverlayState), new object[] { switchOn });
-                return ok;
+                return (bool)this.Invoke(new cf_setOverlayStateDelegate(cf_setOverlayState), new object[] { switchOn });
             } else
                 return cf_setOverlayState(switchOn);
         }

@@ -591,9 +591,7 @@ namespace PelnoVo.DVCiHD
             // returned to the caller.
             if (this.InvokeRequired)
             {
-                bool lb_result = false;
-                lb_result = (bool)this.Invoke(new cf_clipStartDelegate(this.cf_clipStart), as_alternativeFilename, 0, false);
-                return lb_result;
+                return (bool)this.Invoke(new cf_clipStartDelegate(this.cf_clipStart), as_alternativeFilename, 0, false);
             }
             else
             {

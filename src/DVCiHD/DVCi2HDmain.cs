@@ -573,7 +573,7 @@ namespace PelnoVo.DVCiHD
             // with monitor data.
             m_screen_handle[0] = PelnoVoEncoder.GetDesktopWindow();
             m_screen_no = screens.Length;
-            Console.WriteLine("{0} DVRi#2: Primary DesktopWindowHandle hWnd={1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), ((IntPtr)PelnoVoEncoder.GetDesktopWindow()).ToInt64());
+            Console.WriteLine("{0} DVRi#2: Primary DesktopWindowHandle hWnd={1}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), PelnoVoEncoder.GetDesktopWindow().ToInt64());
             Console.WriteLine("{0} DVRi#2: Found {1} Screens", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), m_screen_no);
             // The screen arrays start with 4 entries and are grown when more screens or displays
             // are found.

@@ -853,9 +853,7 @@ namespace PelnoVo.DVCiHD
         {
             if (InvokeRequired)
             {
-                string result = "";
-                result = (string)this.Invoke(new cf_getMessageDelegate(cf_getMessage), new object[] { });
-                return result;
+                return (string)this.Invoke(new cf_getMessageDelegate(cf_getMessage), new object[] { });
             }
             return cf_getMessage();
         }
@@ -875,9 +873,7 @@ namespace PelnoVo.DVCiHD
         {
             if (InvokeRequired)
             {
-                string result = "ERR";
-                result = (string)this.Invoke(new cf_setOptionDelegate(cf_setOption), new object[] { as_optionName, as_optionValue });
-                return result;
+                return (string)this.Invoke(new cf_setOptionDelegate(cf_setOption), new object[] { as_optionName, as_optionValue });
             }
             return cf_setOption(as_optionName, as_optionValue);
         }
@@ -921,9 +917,7 @@ namespace PelnoVo.DVCiHD
         {
             if (InvokeRequired)
             {
-                string result = "ERR";
-                result = (string)this.Invoke(new cf_getOptionDelegate(cf_getOption), new object[] { as_optionName });
-                return result;
+                return (string)this.Invoke(new cf_getOptionDelegate(cf_getOption), new object[] { as_optionName });
             }
             return cf_getOption(as_optionName);
         }
@@ -959,9 +953,7 @@ namespace PelnoVo.DVCiHD
         {
             if (InvokeRequired)
             {
-                bool result = false;
-                result = (bool)this.Invoke(new cf_stillDelegate(cf_still), new object[] { as_alternativeFilename, as_format });
-                return result;
+                return (bool)this.Invoke(new cf_stillDelegate(cf_still), new object[] { as_alternativeFilename, as_format });
             }
             return cf_still(as_alternativeFilename, as_format);
         }

@@ -38,11 +38,11 @@ namespace PelnoVo.DVCiHD
 
             // Levels are stored as fractions and shown as percent, e.g. 0.75 shows as 75. The
             // controls keep the default 0 to 100 range, so fractions outside 0 to 1 throw here.
-            sle_controlMax.Value = (decimal)( (double)(m_cursorInfo.controlsMaxFade * 100.0) );
-            sle_controlMin.Value = (decimal)( (double)(m_cursorInfo.controlsMinFade * 100.0)  );
+            sle_controlMax.Value = (decimal)(m_cursorInfo.controlsMaxFade * 100.0);
+            sle_controlMin.Value = (decimal)(m_cursorInfo.controlsMinFade * 100.0);
 
-            sle_statusMax.Value = (decimal)( (double)(m_cursorInfo.statusMaxFade * 100.0)  );
-            sle_statusMin.Value = (decimal)( (double)(m_cursorInfo.statusMinFade * 100.0)  ); 
+            sle_statusMax.Value = (decimal)(m_cursorInfo.statusMaxFade * 100.0);
+            sle_statusMin.Value = (decimal)(m_cursorInfo.statusMinFade * 100.0); 
             ib_dirty = false;
             ib_formLoading = false;
         }
