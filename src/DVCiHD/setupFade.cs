@@ -66,10 +66,6 @@ namespace PelnoVo.DVCiHD
             {
                 closeCallback(m_cursorInfo, true);
             }
-            else if (closeCallback != null)
-            {
-                closeCallback(m_cursorInfo, false);
-            }
 
             // Flags are set before Close so the FormClosing check lets it through.
             ib_dirty = false;
