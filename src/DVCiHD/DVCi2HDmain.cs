@@ -577,12 +577,16 @@ namespace PelnoVo.DVCiHD
             Console.WriteLine("{0} DVRi#2: Found {1} Screens", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), m_screen_no);
             // The screen arrays start with 4 entries and are grown when more screens or displays
             // are found.
-            if (m_screen_no > m_screen_size.Length)
+            void fitScreenArrays()
             {
-                Array.Resize(ref m_screen_size, m_screen_no);
-                Array.Resize(ref m_screen_handle, m_screen_no);
-                Array.Resize(ref m_screen_name, m_screen_no);
+                if (m_screen_no > m_screen_size.Length)
+                {
+                    Array.Resize(ref m_screen_size, m_screen_no);
+                    Array.Resize(ref m_screen_handle, m_screen_no);
+                    Array.Resize(ref m_screen_name, m_screen_no);
+                }
             }
+            fitScreenArrays();
             for (int iScreen = 0; iScreen < m_screen_no; iScreen++)
             {
                 m_screen_size[iScreen] = new Rectangle(screens[iScreen].Bounds.Location, screens[iScreen].Bounds.Size);
@@ -593,12 +597,7 @@ namespace PelnoVo.DVCiHD
 
             PelnoVoMonitor.DisplayInfoCollection displays = PelnoVoMonitor.GetDisplays();
             m_screen_no = displays.Count;
-            if (m_screen_no > m_screen_size.Length)
-            {
-                Array.Resize(ref m_screen_size, m_screen_no);
-                Array.Resize(ref m_screen_handle, m_screen_no);
-                Array.Resize(ref m_screen_name, m_screen_no);
-            }
+            fitScreenArrays();
             Console.WriteLine("{0} DVRi#2: Found {1} Displays", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), m_screen_no);
             for (int iDisplay = 0; iDisplay < m_screen_no; iDisplay++)
             {

@@ -102,30 +102,17 @@ namespace PelnoVo.DVCiHD
             if (iPos != -1)
             {
                 mIP = mUrl.Substring(0, iPos);
-
-                int iPortPos = mIP.IndexOf(':');
-                if(iPortPos != -1)
-                {
-                    try
-                    {
-                        string mPort = mIP.Substring(iPortPos + 1);
-                    }
-                    catch
-                    {
-
-                    }
-                    mIP = mIP.Substring(0, iPortPos);
-                }
             }
             else
             {
                 mIP = mUrl;
+            }
 
-                int iPortPos = mIP.IndexOf(':');
-                if (iPortPos != -1)
-                {
-                    mIP = mIP.Substring(0, iPortPos);
-                }
+            // A port after the host is dropped, with or without a path after it.
+            int iPortPos = mIP.IndexOf(':');
+            if(iPortPos != -1)
+            {
+                mIP = mIP.Substring(0, iPortPos);
             }
 
             return mIP;

@@ -2265,10 +2265,8 @@ namespace PelnoVo.HttpdNG
                 throw new FileNotFoundException("no media path specified");
             }
 
-            string mediaBase = this.ix_options.gs_file_base;
-            string baseDir = Path.GetFullPath(string.IsNullOrEmpty(mediaBase) ? "." : mediaBase);
-            string fullPath = Path.GetFullPath(Path.Combine(baseDir, request));
-            string prefix = baseDir.EndsWith(Path.DirectorySeparatorChar.ToString()) ? baseDir : baseDir + Path.DirectorySeparatorChar;
+            string prefix = this.mediaFolderPrefix();
+            string fullPath = Path.GetFullPath(Path.Combine(prefix, request));
 
             if (!fullPath.StartsWith(prefix, StringComparison.OrdinalIgnoreCase))
             {
@@ -2278,6 +2276,14 @@ namespace PelnoVo.HttpdNG
             return fullPath;
         }
 
+        // The media folder's full path, ending in a separator.
+        private string mediaFolderPrefix()
+        {
+            string mediaBase = this.ix_options.gs_file_base;
+            string baseDir = Path.GetFullPath(string.IsNullOrEmpty(mediaBase) ? "." : mediaBase);
+            return baseDir.EndsWith(Path.DirectorySeparatorChar.ToString()) ? baseDir : baseDir + Path.DirectorySeparatorChar;
+        }
+
         private bool isInsideMediaFolder(string folder)
         {
             if (this.ix_options == null)
@@ -2285,16 +2291,13 @@ namespace PelnoVo.HttpdNG
                 return false;
             }
 
-            string mediaBase = this.ix_options.gs_file_base;
-            string baseDir = Path.GetFullPath(string.IsNullOrEmpty(mediaBase) ? "." : mediaBase);
-            string prefix = baseDir.EndsWith(Path.DirectorySeparatorChar.ToString()) ? baseDir : baseDir + Path.DirectorySeparatorChar;
             string fullPath = Path.GetFullPath(folder);
             if (!fullPath.EndsWith(Path.DirectorySeparatorChar.ToString()))
             {
                 fullPath += Path.DirectorySeparatorChar;
             }
 
-            return fullPath.StartsWith(prefix, StringComparison.OrdinalIgnoreCase);
+            return fullPath.StartsWith(this.mediaFolderPrefix(), StringComparison.OrdinalIgnoreCase);
         }
 
         public bool httpdListenerFolderRequestHandler(WebRequestInfo iRequest, ref string oBody, HttpListenerRequest oRequestObj, HttpListenerResponse oResponseObj)
