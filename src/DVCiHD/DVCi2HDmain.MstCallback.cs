@@ -205,7 +205,7 @@ namespace PelnoVo.DVCiHD
                             " cTc=" + id_clipTimecode.ToString("F2") +
                             " store=" + dStorePercent.ToString("F2"));
                     else
-                        wf_DVRinfo_setCmdReturn((int)llParam, 2, "OK DVR state=1 tc=0.0 cState=1 cTc=0.0 store=" + dStorePercent.ToString("F2"));
+                        wf_DVRinfo_setCmdReturn((int)llParam, 1, "OK DVR state=1 tc=0.0 cState=1 cTc=0.0 store=" + dStorePercent.ToString("F2"));
                     Console.WriteLine("{0} cf_mstCallback: DNG_CB_DVR_STATUS w={1} l={2}", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss.fff"), lwParam, llParam);
                     break;
 // === RECORDING MODE ==========================================================

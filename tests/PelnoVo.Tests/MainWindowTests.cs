@@ -3,6 +3,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Text;
 using System.Windows.Forms;
 using PelnoVo.DVCiHD;
@@ -94,6 +95,31 @@ namespace PelnoVo.Tests
 						return reply != null;
 					}, 10);
 					Assert.Equal("CINSP: ERR remote control is not available. Check product license.", reply);
+				}
+			});
+		}
+
+		[Fact]
+		public void MstStatusRequest_ReportsAnIdleDvrAsIdle()
+		{
+			WithMainWindow(main =>
+			{
+				// a previewing DVR, neither recording nor clipping (the licence gates the preview)
+				FieldInfo preview = typeof(DVCi2HDmain).GetField("ib_previewActive", BindingFlags.NonPublic | BindingFlags.Instance);
+				preview.SetValue(main, true);
+				try
+				{
+					// the companion's status request: WM_USER+61, wParam DNG_CB_DVR_STATUS, lParam its id
+					Message m = Message.Create(main.Handle, 0x0400 + 61, (IntPtr)323, (IntPtr)7);
+					object[] args = { m };
+					typeof(DVCi2HDmain).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, args);
+					Assert.Equal(1, main.ix_MSTinfo.iDVRCmdStatus);
+					Assert.Equal(7, main.ix_MSTinfo.iDVRCmdId);
+					Assert.StartsWith("OK DVR state=1 tc=0.0 cState=1", main.ix_MSTinfo.szDVRCmdMessage);
+				}
+				finally
+				{
+					preview.SetValue(main, false);
 				}
 			});
 		}
